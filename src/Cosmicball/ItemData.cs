@@ -1244,15 +1244,14 @@ namespace Cosmicball {
 		}
 
 		/// <summary>
-		/// Seconds until valid_to by the device clock at read time, minus the seconds since Init.
-		/// DateTime.Now already advances, so the elapsed time is subtracted twice. DateTime.Parse
+		/// Seconds until valid_to by the device clock at read time. DateTime.Parse
 		/// throws on an empty valid_to, so check IsPeriod first.
 		/// </summary>
 		public int TimeLimit {
 			get {
 				var now = DateTime.Now;
 				var timeLimit = DateTime.Parse(valid_to);
-				return (int)(timeLimit - now).TotalSeconds - ((int)Time.realtimeSinceStartup - get_time);
+				return (int)(timeLimit - now).TotalSeconds;
 			}
 		}
 

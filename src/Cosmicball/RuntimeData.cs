@@ -558,6 +558,7 @@ namespace Cosmicball
 			battleActivateSsCount = new int[6];
 			battleCurbCountList = new int[6];
 			battleCurbOpUnitId = new List<int>();
+			BattleHighScoreEventInfo = new int[14];
 		}
 
 		// バトル
@@ -823,7 +824,7 @@ namespace Cosmicball
 			}
 		}
 
-		public static int[] BattleHighScoreEventInfo;
+		public static int[] BattleHighScoreEventInfo = new int[14];
 
 		public static RadarChartParam radarChartParam;
 

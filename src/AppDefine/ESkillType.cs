@@ -1,0 +1,8 @@
+namespace AppDefine
+{
+	public enum ESkillType
+	{
+		None = 0,
+		Special = 1,	// 必殺技
+	}
+}
