@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine's Vector2.
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2( float x, float y )
+		{
+			this.x = x; this.y = y;
+		}
+
+		public static Vector2 zero { get { return new Vector2( 0f, 0f ); } }
+		public static Vector2 one { get { return new Vector2( 1f, 1f ); } }
+
+		public static float Distance( Vector2 a, Vector2 b )
+		{
+			return Mathf.Sqrt( ( a.x - b.x ) * ( a.x - b.x ) + ( a.y - b.y ) * ( a.y - b.y ) );
+		}
+
+		public static implicit operator Vector2( Vector3 v ) { return new Vector2( v.x, v.y ); }
+		public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0f ); }
+	}
+}

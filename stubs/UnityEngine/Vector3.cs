@@ -1,0 +1,48 @@
+// Stand-in for the Unity engine's Vector3.
+namespace UnityEngine
+{
+	public struct Vector3
+	{
+		public float x;
+		public float y;
+		public float z;
+
+		public Vector3( float x, float y, float z )
+		{
+			this.x = x; this.y = y; this.z = z;
+		}
+
+		public static Vector3 zero { get { return new Vector3( 0f, 0f, 0f ); } }
+		public static Vector3 one { get { return new Vector3( 1f, 1f, 1f ); } }
+		public static Vector3 up { get { return new Vector3( 0f, 1f, 0f ); } }
+		public static Vector3 right { get { return new Vector3( 1f, 0f, 0f ); } }
+		public static Vector3 forward { get { return new Vector3( 0f, 0f, 1f ); } }
+
+		public Vector3 normalized
+		{
+			get
+			{
+				float length = Mathf.Sqrt( x * x + y * y + z * z );
+				return length > 1E-05f ? this / length : zero;
+			}
+		}
+
+		public static Vector3 operator +( Vector3 a, Vector3 b ) { return new Vector3( a.x + b.x, a.y + b.y, a.z + b.z ); }
+		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
+		public static Vector3 operator *( Vector3 a, float d ) { return new Vector3( a.x * d, a.y * d, a.z * d ); }
+		public static Vector3 operator *( float d, Vector3 a ) { return a * d; }
+		public static Vector3 operator /( Vector3 a, float d ) { return new Vector3( a.x / d, a.y / d, a.z / d ); }
+
+		// Approximately equal, as Unity.
+		public static bool operator ==( Vector3 a, Vector3 b )
+		{
+			Vector3 d = a - b;
+			return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f;
+		}
+
+		public static bool operator !=( Vector3 a, Vector3 b ) { return !( a == b ); }
+
+		public override bool Equals( object other ) { return other is Vector3 && this == (Vector3)other; }
+		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
+	}
+}
