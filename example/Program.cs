@@ -7,6 +7,10 @@ public static class Program
 	{
 		switch( args.Length > 0 ? args[0] : "" )
 		{
+			case "gacha": return GachaCase.Run( args );
+			case "formation": return FormationCase.Run( args );
+			case "components": return ComponentsCase.Run( args );
+			case "mapdrag": return MapDragCase.Run( args );
 			default:
 				Console.WriteLine( "usage: dotnet run --project example -- <case> [args]" );
 				return 1;

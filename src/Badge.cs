@@ -27,8 +27,7 @@ public class Badge : CMNBehaviour
 	}
 
 	/// <summary>
-	/// Zero or negative hides the badge. With max 99, num 120 shows "120+": the real number
-	/// followed by a plus, not the cap.
+	/// Zero or negative hides the badge.
 	/// </summary>
 	public void SetData(int max, int num, string setText = null)
 	{
@@ -48,7 +47,7 @@ public class Badge : CMNBehaviour
 			string text = num.ToString();
 			if (num > max)
 			{
-				text += "+";
+				text = max + "+";
 			}
 			m_LabelNumber.SafeText(text);
 		}

@@ -22,6 +22,7 @@ public class UnitDrag : DWLib.CMNBehaviour
     float m_DefaultScale = 1.0f;
 
     [DisplayNameAttribute("最小スケールを画面サイズ以下にはしない")]
+    [UnityEngine.SerializeField]
     bool m_FitMinimumScaleEnable;
 
     [DisplayNameAttribute("背景テクスチャ")]

@@ -1,18 +1,19 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Keeps the widgets that are on screen, so that session state can be pushed into them.
 /// </summary>
 public static class WidgetEngine
 {
-	static List<object> s_Widgets = new List<object>();
+	static List<MonoBehaviour> s_Widgets = new List<MonoBehaviour>();
 
-	public static void AddWidget( object widget )
+	public static void AddWidget( MonoBehaviour widget )
 	{
 		if ( !s_Widgets.Contains( widget ) )s_Widgets.Add( widget );
 	}
 
-	public static void RemoveWidget( object widget )
+	public static void RemoveWidget( MonoBehaviour widget )
 	{
 		s_Widgets.Remove( widget );
 	}
@@ -20,10 +21,11 @@ public static class WidgetEngine
 	/// <summary>The registered widget of that type, or null when none is on screen.</summary>
 	public static T GetWidget<T>() where T : class
 	{
-		foreach ( object widget in s_Widgets )
+		foreach ( MonoBehaviour widget in s_Widgets )
 		{
+			// a widget whose object is gone no longer counts
 			T found = widget as T;
-			if ( found != null )return found;
+			if ( found != null && widget )return found;
 		}
 		return null;
 	}

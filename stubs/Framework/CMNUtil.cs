@@ -9,7 +9,7 @@ namespace ElveVia
 		public static int nowTime { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
 		/// <summary>Fills {0}, {1}, ... with the given values.</summary>
-		public static string StrFormat( string format, string[] values )
+		public static string StrFormat( string format, params string[] values )
 		{
 			if ( format == null )return string.Empty;
 			for ( int i = 0; values != null && i < values.Length; i++ )
@@ -60,3 +60,6 @@ namespace DWLib
 {
 	public class CMNUtil : ElveVia.CMNUtil {}
 }
+
+// Game code outside both namespaces names CMNUtil bare.
+public class CMNUtil : ElveVia.CMNUtil {}

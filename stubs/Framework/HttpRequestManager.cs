@@ -49,11 +49,8 @@ public class HttpRequestManager : MonoBehaviour
 	/// <summary>Every intervalSec of game time sends the param paramFunc builds, while none is pending, until isFinish.</summary>
 	public static void PollingRequest(string path, float intervalSec, Func<object> paramFunc, Action<HttpMsgPackRequest> callback)
 	{
-		global::PollingRequest state = (global::PollingRequest)paramFunc();
-		state.isFinish = false;
-		state.isRequest = false;
 		// The first request goes on the next frame.
-		Instance.m_Pollings.Add(new Polling { path = path, intervalSec = intervalSec, paramFunc = paramFunc, callback = callback, state = state, time = intervalSec });
+		Instance.m_Pollings.Add(new Polling { path = path, intervalSec = intervalSec, paramFunc = paramFunc, callback = callback, time = intervalSec });
 	}
 
 	private void Update()
@@ -69,18 +66,23 @@ public class HttpRequestManager : MonoBehaviour
 
 		foreach (Polling polling in m_Pollings.ToArray())
 		{
-			if (polling.state.isFinish)
+			if (polling.state != null && polling.state.isFinish)
 			{
 				m_Pollings.Remove(polling);
 				continue;
 			}
 			polling.time += Time.deltaTime;
-			if (polling.time < polling.intervalSec || polling.state.isRequest)
+			if (polling.time < polling.intervalSec || (polling.state != null && polling.state.isRequest))
 			{
 				continue;
 			}
 			polling.time = 0f;
+			bool first = polling.state == null;
 			polling.state = (global::PollingRequest)polling.paramFunc();
+			if (first)
+			{
+				polling.state.isFinish = false;	// the state may be reused from a loop that ended
+			}
 			polling.state.isRequest = true;
 			Request(polling.path, polling.state.param, polling.callback);
 		}

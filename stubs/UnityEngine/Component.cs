@@ -26,6 +26,11 @@ namespace UnityEngine
 			get { return GetComponent<Collider>(); }
 		}
 
+		public Animation animation
+		{
+			get { return GetComponent<Animation>(); }
+		}
+
 		public T GetComponent<T>()
 		{
 			return m_GameObject.GetComponent<T>();

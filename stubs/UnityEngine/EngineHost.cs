@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static double s_Time;
 		static Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
-		// Advances Time by deltaTime and runs one frame: Start (first frame only), Update, coroutines, OnGUI,
+		// Advances Time by deltaTime and runs one frame: Start (first frame only), Update, coroutines, animations, OnGUI,
 		// for the live, active, enabled MonoBehaviours that existed when the frame began; then the Destroy calls take effect.
 		public static void RunFrame( float deltaTime )
 		{
@@ -53,6 +53,7 @@ namespace UnityEngine
 				else if( !coroutine.m_Done && coroutine.m_StartFrame < s_Frame && coroutine.Ready() ) coroutine.Step();
 			}
 			s_Coroutines.RemoveAll( coroutine => coroutine.m_Done );
+			Animation.AdvanceAll( deltaTime );
 			foreach( MonoBehaviour behaviour in behaviours )
 			{
 				if( behaviour.m_Started && Runs( behaviour ) ) Call( behaviour, "OnGUI" );
@@ -65,7 +66,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Forgets all objects (they read as destroyed, so singletons are made anew), prefabs and time.
+		// Forgets all objects (they read as destroyed, so singletons are made anew), prefabs, time and touches.
 		public static void Reset()
 		{
 			foreach( GameObject obj in s_Objects )
@@ -82,6 +83,7 @@ namespace UnityEngine
 			s_Frame = 0;
 			s_Time = 0;
 			Time.deltaTime = 0f;
+			Input.SetTouches();
 		}
 
 		// Sets a (private, [SerializeField]) field by name, searching base classes, as Unity's serializer would.

@@ -64,6 +64,16 @@ namespace UnityEngine
 			localRotation = localRotation * Quaternion.Euler( eulerAngles );
 		}
 
+		public int childCount
+		{
+			get { return m_Children.Count; }
+		}
+
+		public Transform GetChild( int index )
+		{
+			return m_Children[index];
+		}
+
 		// A direct child by name, or a path of names separated by '/'.
 		public Transform FindChild( string name )
 		{

@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine's AudioClip: a named sound of some length.
+namespace UnityEngine
+{
+	public sealed class AudioClip : Object
+	{
+		public float length { get; private set; }
+
+		AudioClip()
+		{
+		}
+
+		// As Unity: lengthSamples samples at frequency samples a second.
+		public static AudioClip Create( string name, int lengthSamples, int channels, int frequency, bool stream )
+		{
+			AudioClip clip = new AudioClip();
+			clip.name = name;
+			clip.length = (float)lengthSamples / frequency;
+			return clip;
+		}
+	}
+}
