@@ -22,6 +22,7 @@ public class HttpMsgPackRequest
 		this.callback = callback;
 		// Public fields by name; a map built here, since the messages have no constructor to read them back.
 		byte[] data = MessagePackSerializer.Serialize(request.GetType().GetFields().ToDictionary(f => f.Name, f => f.GetValue(request)), ContractlessStandardResolver.Options);
+		UnityEngine.Debug.Log("request " + url + " " + MessagePackSerializer.ConvertToJson(data));
 		m_Task = Send(url, data);
 	}
 
