@@ -61,14 +61,14 @@ public class AppDebugDisp : CMNDebugDisp
 				switch (m_DisplayMode)
 				{
 					case EDisplayMode.Normal:
-						if (GUILayout.Button("Detail", buttonStyle, GUILayout.Height(60)))
+						if (GUILayout.Button("Normal", buttonStyle, GUILayout.Height(60)))
 						{
 							ChangeMode(AppDebugDisp.EDisplayMode.Detail);
 						}
 						break;
 
 					case EDisplayMode.Detail:
-						if (GUILayout.Button("Normal", buttonStyle, GUILayout.Height(60)))
+						if (GUILayout.Button("Detail", buttonStyle, GUILayout.Height(60)))
 						{
 							// Button labels show the current mode, and each click moves through
 							// Normal, Detail, Custom and back to Normal.

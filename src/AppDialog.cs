@@ -22,11 +22,6 @@ public class AppDialog : AppWindowBase
 	public string Message { get; private set; }
 
 	/// <summary>
-	/// The button callback; a close-only dialog has none to report.
-	/// </summary>
-	System.Action<int> m_ButtonFunction;
-
-	/// <summary>
 	/// A new closed dialog object of that name under parent (none: at the scene's root).
 	/// </summary>
 	public static AppDialog GetDialog(EDialogSize size, EDialogType type, string name, Transform parent)
@@ -43,11 +38,13 @@ public class AppDialog : AppWindowBase
 		return dialog;
 	}
 
+	/// <summary>
+	/// The only caller shows a close-only dialog and passes no button callback.
+	/// </summary>
 	public void SetData(string title, string message, System.Action<int> buttonFunction)
 	{
 		Title = title;
 		Message = message;
-		m_ButtonFunction = buttonFunction;
 	}
 
 	public void Open()

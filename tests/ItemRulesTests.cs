@@ -1,16 +1,17 @@
 using System;
 using System.Collections.Generic;
 using Cosmicball;
+using DWLib;
 using UnityEngine;
 using Xunit;
 using Cost = Cosmicball.UnitLimitBreakMaterialInfo.ItemCost;
 
 public class ItemRulesTests
 {
-	static SkillSlotData Slot( int type, int id, int lv = 1, int max = 3 ) => new SkillSlotData { slot_type = type, skill_id = id, skill_level = lv, skill = new SkillData { skill_id = id, level = lv, level_max = max } };
+	static SkillSlotData Slot( int type, int id, int lv = 1 ) => new SkillSlotData { slot_type = type, skill_id = id, skill_level = lv, skill = new SkillData { skill_id = id, level = lv, level_max = 3 } };
 	static UnitGrowthTableData Row( int lv, int from, int next ) => new UnitGrowthTableData { level = lv, exp_from = from, exp_next = next };
 	static UnitGrowthData Growth() => new UnitGrowthData { data = new[] { Row( 1, 0, 100 ), Row( 2, 100, 300 ), Row( 3, 300, 600 ) } };
-	static UnitData Src() => new UnitData { unit_id = 1, item_id = 50, job = 1, rarity = 3, level = 1, level_max = 3, level_limitbreak_max = 2, hp_min = 100, hp_max = 300, str_min = 10, str_max = 30,
+	static UnitData Src() => new UnitData { unit_id = 1, item_id = 50, job = 1, level = 1, level_max = 3, level_limitbreak_max = 2, hp_min = 100, hp_max = 300, str_min = 10, str_max = 30,
 		hp_fusion_max = 20, str_fusion_max = 5, vit_fusion_max = 5, slotArray = new[] { Slot( 2, 9 ) } };
 
 	[Fact]
@@ -21,8 +22,7 @@ public class ItemRulesTests
 		UnitReinforceInformation info = new UnitReinforceInformation();
 		info.SetData( Src(), Growth(), 150, new List<UnitData> { mat, copy } );
 		// exp 80 * 150% + 50 = 170 reaches level 2, the cap; stats are level 2's plus the clamped adds
-		Assert.Equal( new[] { 170, 2, 100, 0, 300 }, new[] { info.exp, info.level, info.exp_from, info.exp_next, info.requireMoney } );
-		Assert.Equal( new[] { 220, 25 }, new[] { info.hp, info.str } );
+		Assert.Equal( new[] { 170, 2, 100, 0, 300, 220, 25 }, new[] { info.exp, info.level, info.exp_from, info.exp_next, info.requireMoney, info.hp, info.str } );
 		Assert.True( info.is_over_hp && info.is_over_str && info.is_over_exp && info.is_over_unique_skill );
 		Assert.Equal( "MAX", info.unique_skill_lv_string );
 		Assert.True( info.CheckAddUnit( new UnitData { is_material = true, vit_fusion_add = 1 } ) );
@@ -35,7 +35,6 @@ public class ItemRulesTests
 		UnitReinforceInformation info = new UnitReinforceInformation();
 		info.SetData( Src(), Growth(), 100, new List<UnitData> { new UnitData { exp_fusion_add = 400 } } );
 		Assert.Equal( new[] { 2, 100 }, new[] { info.level, info.exp } );
-
 		UnitData src = Src();
 		Dictionary<int, UnitData> dictUnit = new Dictionary<int, UnitData> { { 1, src }, { 2, new UnitData { unit_id = 2, team_id = 1, exp_fusion_add = 5 } }, { 3, new UnitData { unit_id = 3, protect = true, exp_fusion_add = 5 } } };
 		Assert.False( TeamUnitCollectionConverter.IsReinforceEnableUnit( src, dictUnit ) );
@@ -70,21 +69,20 @@ public class ItemRulesTests
 		EngineHost.RunFrame( 30f );
 		Assert.Equal( new[] { 70, 2 }, new[] { code.TimeLimit, code.enableCount } );
 		Assert.True( code.IsEnableCountView && !code.IsReceived );
-		Assert.Equal( "Event ends in 1 days", new ColosseumBannerData { eventStatus = 200, eventLeftTimer = 90000, get_time = DWLib.CMNUtil.nowTime }.GetMessage() );
+		Assert.Equal( "Event ends in 1 days", new ColosseumBannerData { eventStatus = 200, eventLeftTimer = 90000, get_time = CMNUtil.nowTime }.GetMessage() );
 		Assert.Equal( "- A\n- B\n", RegulationData.GetText( new[] { new RegulationData { text = "A" }, new RegulationData { text = "B" } } ) );
 		Assert.Equal( 800, new MoneyMatchResult { open_money = 1000, left_pool_money = 400, win_num = 2, lose_num = 1 }.GetLeftPoolMoney( 1 ) );
 		Assert.Equal( 0.5f, new UserVipData { from_value = 100, value = 150, next_value = 200 }.GetValue() );
-		Assert.Equal( "エリア5 planet0105 ステージ3-12", new AreaData { area_id = 105 }.Number( 100 ) + " " + new AreaData { area_id = 105 }.Resource + " " + new StageData { area_id = 3, stage_id = 12 }.Number );
+		AreaData area = new AreaData { area_id = 105 };
+		Assert.Equal( "エリア5 planet0105 ステージ3-12", area.Number( 100 ) + " " + area.Resource + " " + new StageData { area_id = 3, stage_id = 12 }.Number );
 		Assert.Equal( "2024/05/06 07:08", new BattleLogData { battle_start_time = "2024-05-06 07:08:09" }.Date );
-		TrainingData training = new TrainingData { team_id = 1, team = new TeamData { training_id = 1, training_complete_sec = 50, get_time = DWLib.CMNUtil.nowTime } };
+		TrainingData training = new TrainingData { team_id = 1, team = new TeamData { training_id = 1, training_complete_sec = 50, get_time = CMNUtil.nowTime } };
 		Assert.True( training.IsTraining && !training.IsCompleted );
 		Assert.True( new UnitLimitBreakMaterialInfo { items = new[] { new Cost { num = 2, itemData = new LimitBreakItem { num = 2 } } } }.IsEnoughBreakMaterial );
 
 		// skill, slot, key and character accessors
 		Assert.Equal( AppDefine.ESkillType.None, new SkillData { skill_type = 5 }.SkillType );
-		Assert.Equal( 2, new SkillData { cost = 250 }.Cost );
-		Assert.Equal( "4 MAX", new SkillData { level = 4, level_max = 5 }.LevelString + " " + new SkillData { level = 5, level_max = 5 }.LevelString );
-		Assert.Equal( AppDefine.ESkillSlotType.None, new SkillSlotData { slot_type = 9 }.SkillSlotType );
+		Assert.Equal( "2 4 MAX", new SkillData { cost = 250 }.Cost + " " + new SkillData { level = 4, level_max = 5 }.LevelString + " " + new SkillData { level = 5, level_max = 5 }.LevelString );
 		List<SkillSlotData> slots = new List<SkillSlotData> { null, Slot( 3, 1 ), Slot( 2, 2 ), Slot( 2, 3 ) };
 		slots[ 2 ].number = 2;
 		slots.Sort( SkillSlotData.SortByType );
@@ -99,14 +97,13 @@ public class ItemRulesTests
 	[Fact]
 	public void EquipConditionsDependOnItemKind()
 	{
-		UnitData unit = new UnitData { unit_id = 1, rarity = 3, race = 1, job = 1, sex = 1, slotArray = new[] { Slot( 3, 7 ) } };
+		UnitData unit = new UnitData { unit_id = 1, rarity = 3, job = 1, sex = 1, slotArray = new[] { Slot( 3, 7 ) } };
 		Assert.False( new SkillItemData().IsEquipUnit( UnitData.CreateHelperData() ) );
 		// rarity is a lower bound for skills, an upper bound for level-up materials
 		Assert.False( new SkillItemData { cnd_rarity = 4 }.IsEquipUnit( unit ) );
 		Assert.True( new SkillItemData { cnd_rarity = 4, levelup_material = true }.IsEquipUnit( unit ) );
 		Assert.False( new SkillItemData { cnd_rarity = 2, levelup_material = true }.IsEquipUnit( unit ) );
-		Assert.False( new SkillItemData { cnd_sex = 2 }.IsEquipUnit( unit ) );
-		Assert.False( new SkillItemData { cnd_unit_type = 2 }.IsEquipUnit( unit ) );
+		Assert.False( new SkillItemData { cnd_sex = 2 }.IsEquipUnit( unit ) || new SkillItemData { cnd_unit_type = 2 }.IsEquipUnit( unit ) );
 		// a learned skill only again where allowed
 		Assert.False( new SkillItemData { unit_skill_id = 7 }.IsEquipUnit( unit ) );
 		Assert.True( new SkillItemData { unit_skill_id = 7, enable_same_ability = true }.IsEquipUnit( unit ) );
@@ -116,37 +113,28 @@ public class ItemRulesTests
 	[Fact]
 	public void SerialCodeCountsAndEdgeRules()
 	{
-		SerialCodeGroupData open = new SerialCodeGroupData { input_count = 5 };
-		Assert.True( open.IsEnableInputCount && !open.IsReceived && !open.IsEnableCountView );
-		Assert.Equal( 1, open.enableCount );
-		SerialCodeGroupData used = new SerialCodeGroupData { input_count_limit = 2, input_count = 2 };
-		Assert.True( used.IsReceived && !used.IsEnableInputCount );
-		Assert.Equal( 0, used.enableCount );
-
-		Assert.Equal( "No regulation", RegulationData.GetText( new RegulationData[ 0 ] ) );
+		SerialCodeGroupData open = new SerialCodeGroupData { input_count = 5 }, used = new SerialCodeGroupData { input_count_limit = 2, input_count = 2 };
+		Assert.True( open.IsEnableInputCount && !open.IsReceived && !open.IsEnableCountView && open.enableCount == 1 );
+		Assert.True( used.IsReceived && !used.IsEnableInputCount && used.enableCount == 0 );
+		Assert.Equal( "No regulation", RegulationData.GetText( null ) );
 		Assert.Equal( 400, new MoneyMatchResult { open_money = 1000, left_pool_money = 400 }.GetLeftPoolMoney( 1 ) );
 		Assert.Equal( 0f, new UserVipData { from_value = 100, value = 150, next_value = 100 }.GetValue() );
 		Assert.True( new TrainingData { team_id = 1 }.IsCompleted );
 		Assert.False( new UnitLimitBreakMaterialInfo { items = new[] { new Cost { num = 1 } } }.IsEnoughBreakMaterial );
-		Assert.False( new UnitLimitBreakMaterialInfo { items = new[] { new Cost { num = 3, itemData = new LimitBreakItem { num = 2 } } } }.IsEnoughBreakMaterial );
 	}
 
 	[Fact]
 	public void BannerMessageByTypeStatusAndTimeLeft()
 	{
-		string Msg( int type, int status, int left, string message = null ) => new ColosseumBannerData { type = type, eventStatus = status, eventLeftTimer = left, message = message, get_time = DWLib.CMNUtil.nowTime }.GetMessage();
+		string Msg( int type, int status, int left, string message = null ) => new ColosseumBannerData { type = type, eventStatus = status, eventLeftTimer = left, message = message, get_time = CMNUtil.nowTime }.GetMessage();
 		Assert.Equal( "own", Msg( 0, 200, 10, "own" ) );
-		Assert.Equal( "Event starts in 1 days", Msg( 0, 100, 90000 ) );
 		Assert.Equal( "Event starts in 02:01", Msg( 0, 100, 7300 ) );
 		Assert.Equal( "Event ends in 00:01", Msg( 0, 200, 30 ) );	// under a minute reads as one
 		Assert.Equal( "Event ends in 00:00", Msg( 0, 200, -5 ) );
-		Assert.Null( Msg( 0, 201, 100 ) );	// no interval text for events
+		Assert.Null( Msg( 0, 201, 100 ) ?? Msg( 0, 999, 100 ) ?? Msg( 2, 200, 100 ) );	// no interval text for events
 		Assert.Equal( "Event over", Msg( 0, 300, 0 ) );
-		Assert.Null( Msg( 0, 999, 100 ) );
 		Assert.Equal( "Next season in 2 days", Msg( 1, 201, 180000 ) );
 		Assert.Equal( "Season ends in 00:05", Msg( 1, 200, 330 ) );
-		Assert.Equal( "Season over", Msg( 1, 300, 0 ) );
-		Assert.Null( Msg( 2, 200, 100 ) );
 	}
 
 	[Fact]

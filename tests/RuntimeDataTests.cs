@@ -22,11 +22,9 @@ public class RuntimeDataTests
 		RuntimeData.Stamina = stamina;
 		RuntimeData.Level = level;
 		Assert.Equal( "Club", caption.ClubName );
-		Assert.Same( stamina, caption.Stamina );
-		Assert.Same( level, caption.Level );
+		Assert.True( caption.Stamina == stamina && caption.Level == level );
 		Assert.Equal( new[] { 10, 20, 30 }, new[] { info.GameMoney, info.RealMoney, info.ExchangeMoney } );
-		Assert.False( RuntimeData.CheckRealMoney( 20 ) );
-		Assert.True( RuntimeData.CheckRealMoney( 21 ) );
+		Assert.True( !RuntimeData.CheckRealMoney( 20 ) && RuntimeData.CheckRealMoney( 21 ) );
 
 		// a destroyed widget is no longer fed
 		Object.Destroy( info.gameObject );
@@ -42,8 +40,7 @@ public class RuntimeDataTests
 	{
 		RuntimeData.UnitFilter = 0x100;
 		RuntimeData.ClearUnitFilter();
-		Assert.Equal( 0xFF, RuntimeData.UnitFilter );
-		Assert.Equal( 0xFF, RuntimeData.UnitLimitBreakFilter );
+		Assert.Equal( new[] { 0xFF, 0xFF }, new[] { RuntimeData.UnitFilter, RuntimeData.UnitLimitBreakFilter } );
 		RuntimeData.TrainingFilter = 3;
 		RuntimeData.ClearTrainingFilter();
 		Assert.Equal( 0, RuntimeData.TrainingFilter );

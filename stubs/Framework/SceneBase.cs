@@ -6,6 +6,9 @@ namespace ElveVia
 		/// <summary>The scene's NGUI root.</summary>
 		public UIRoot m_UIRoot;
 
+		/// <summary>The scene's 2D panel, where windows such as dialogs go.</summary>
+		public UnityEngine.GameObject m_Panel2D;
+
 		int m_LockCount;
 
 		/// <summary>Each LockInput holds input until its UnLockInput.</summary>
@@ -17,6 +20,11 @@ namespace ElveVia
 		public void UnLockInput()
 		{
 			if (m_LockCount > 0) m_LockCount--;
+		}
+
+		public UnityEngine.GameObject Panel2D()
+		{
+			return m_Panel2D;
 		}
 	}
 }

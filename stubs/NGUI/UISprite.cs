@@ -4,4 +4,5 @@ using UnityEngine;
 public class UISprite : MonoBehaviour
 {
 	public string spriteName { get; set; }
+	public Color color { get; set; }
 }

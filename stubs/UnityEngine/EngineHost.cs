@@ -16,12 +16,14 @@ namespace UnityEngine
 		internal static int s_AssetDepth;
 		internal static int s_Frame;
 		internal static double s_Time;
+		internal static bool s_Quit;
 		static Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		// Advances Time by deltaTime and runs one frame: Start (first frame only), Update, coroutines, animations, OnGUI,
 		// for the live, active, enabled MonoBehaviours that existed when the frame began; then the Destroy calls take effect.
 		public static void RunFrame( float deltaTime )
 		{
+			if( s_Quit ) return;
 			s_Frame++;
 			s_Time += deltaTime;
 			Time.deltaTime = deltaTime;
@@ -54,10 +56,12 @@ namespace UnityEngine
 			}
 			s_Coroutines.RemoveAll( coroutine => coroutine.m_Done );
 			Animation.AdvanceAll( deltaTime );
+			GUI.BeginFrame();
 			foreach( MonoBehaviour behaviour in behaviours )
 			{
 				if( behaviour.m_Started && Runs( behaviour ) ) Call( behaviour, "OnGUI" );
 			}
+			GUI.EndFrame();
 			while( s_DestroyQueue.Count > 0 )
 			{
 				Object[] queue = s_DestroyQueue.ToArray();
@@ -66,7 +70,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Forgets all objects (they read as destroyed, so singletons are made anew), prefabs, time and touches.
+		// Forgets all objects (they read as destroyed, so singletons are made anew), prefabs, time, touches, the GUI and a quit.
 		public static void Reset()
 		{
 			foreach( GameObject obj in s_Objects )
@@ -84,6 +88,15 @@ namespace UnityEngine
 			s_Time = 0;
 			Time.deltaTime = 0f;
 			Input.SetTouches();
+			Input.SetMouseButtonDown( false );
+			GUI.Reset();
+			s_Quit = false;
+		}
+
+		// True once Application.Quit was called: frames no longer run, the host's loop ends.
+		public static bool HasQuit
+		{
+			get { return s_Quit; }
 		}
 
 		// Sets a (private, [SerializeField]) field by name, searching base classes, as Unity's serializer would.

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Input (touches): the host sets the fingers down with Input.SetTouches, EngineHost.Reset lifts them.
+// Stand-in for the Unity engine's Input (touches, mouse button): the host sets them with Input.SetTouches and Input.SetMouseButtonDown, EngineHost.Reset lifts them.
 namespace UnityEngine
 {
 	public struct Touch
@@ -25,6 +25,20 @@ namespace UnityEngine
 		public static Touch GetTouch( int index )
 		{
 			return s_Touches[index];
+		}
+
+		static int s_MouseDownFrame = -1;
+
+		// Host entry (not Unity API): the left mouse button goes down in the next frame run (false: it does not).
+		public static void SetMouseButtonDown( bool down = true )
+		{
+			s_MouseDownFrame = down ? EngineHost.s_Frame + 1 : -1;
+		}
+
+		// Whether the button went down this frame (only the left one, 0, is set by the host).
+		public static bool GetMouseButtonDown( int button )
+		{
+			return button == 0 && s_MouseDownFrame == EngineHost.s_Frame;
 		}
 	}
 }

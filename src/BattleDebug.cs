@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class BattleDebug
+{
+	public static void LogError(object message)
+	{
+		Debug.LogError(message);
+	}
+}

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+
+namespace TRAIT
+{
+	/// <summary>
+	/// Trait handling of a battle: a check gathers the units' live trait actions for a timing, a run carries them out.
+	/// </summary>
+	public class TraitControl
+	{
+		/// 攻守
+		public enum EAD
+		{
+			eAttack,
+			eDefense,
+		}
+
+		/// 特性の結果
+		public enum EResult
+		{
+			eBallGether,
+		}
+
+		/// 発動中の特性
+		public class TraitAction
+		{
+			public int id;
+			public int skill_index;
+			public int act_index;
+			public TraitJobData job;
+			public BattleUnit unit;
+			/// Phases and turns the trait has lasted.
+			public int phaseCount;
+			public int turnCount;
+			public bool enable;
+			public bool newEnable;
+		}
+
+		Dictionary<Battle.TraitTiming, List<TraitAction>> m_CheckList = new Dictionary<Battle.TraitTiming, List<TraitAction>>();
+
+		/// <summary>The timings run so far and the actions run, in order.</summary>
+		public List<Battle.TraitTiming> runTimingList = new List<Battle.TraitTiming>();
+		public List<TraitAction> runList = new List<TraitAction>();
+
+		/// <summary>Gathers the enabled trait actions of the units on the field (team 1's left out with enemyOff) for the timing.</summary>
+		public void Check(Battle.TraitTiming timing, bool enemyOff)
+		{
+			List<TraitAction> list = new List<TraitAction>();
+			for (int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++)
+			{
+				if (enemyOff && teamKey == BattleConst.DEFENSE_TEAM) continue;
+				foreach (BattleUnit unit in BattleManager.GetUnitList(teamKey))
+				{
+					if (unit.removed) continue;
+					list.AddRange(unit.traitCatchList.FindAll(action => action.enable));
+				}
+			}
+			m_CheckList[timing] = list;
+		}
+
+		/// <summary>Runs what the last check of the timing gathered.</summary>
+		public void Run(Battle.TraitTiming timing)
+		{
+			List<TraitAction> list;
+			runTimingList.Add(timing);
+			if (!m_CheckList.TryGetValue(timing, out list)) return;
+			m_CheckList.Remove(timing);
+			runList.AddRange(list);
+		}
+
+		/// <summary>Every trait counts the phase, and the turn when a side changed.</summary>
+		public void ChangeTurn(bool isChange, bool enemyChange)
+		{
+			for (int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++)
+			{
+				foreach (BattleUnit unit in BattleManager.GetUnitList(teamKey))
+				{
+					foreach (TraitAction action in unit.traitCatchList)
+					{
+						action.phaseCount++;
+						if (isChange || enemyChange) action.turnCount++;
+					}
+				}
+			}
+		}
+
+		/// <summary>Drops the checks not yet run.</summary>
+		public void Init()
+		{
+			m_CheckList.Clear();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine's Vector2Int.
+namespace UnityEngine
+{
+	public struct Vector2Int
+	{
+		public int x;
+		public int y;
+
+		public Vector2Int( int x, int y )
+		{
+			this.x = x; this.y = y;
+		}
+	}
+}
