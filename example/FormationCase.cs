@@ -151,6 +151,7 @@ public static class FormationCase
 		ClubData own = Club( "Comets", 1, 101, "Aya", "Ben", "Cid", "Dee", "Eri", "Fay" );
 		ClubData rival = Club( "Novas", 2, 201, "Gus", "Hal", "Ivy", "Jon", "Kim", "Lou" );
 		int next = 0;
+		float setAt = 0f;
 		Action onNext = () =>
 		{
 			next++;
@@ -171,6 +172,7 @@ public static class FormationCase
 			RuntimeData.CurrentBattleId = room.GetResponseData<ResponseData_SingleModeCreateRoom>().battle_id;
 			Console.WriteLine( "matched battle " + RuntimeData.CurrentBattleId );
 			Console.WriteLine( "SetData(Matching)" );
+			setAt = Time.time;
 			screen.Controller.SetData( FormationEditController.Conduct.Matching, own, rival, onNext );
 		}
 		else
@@ -194,12 +196,12 @@ public static class FormationCase
 			Console.WriteLine( "tap own 5, then wait for the time limit" );
 			screen.TapOwn( 4 );
 			Host.Run( 28f, () => screen.Wait.activeSelf );
-			Console.WriteLine( "t=" + Time.time.ToString( "0.0" ) + "s: time is up" );
+			Console.WriteLine( ( Time.time - setAt ).ToString( "0.0" ) + " s after SetData: time is up" );
 			Console.WriteLine( screen.Show() );
-			Console.WriteLine( "waiting for the battle to be ready (polling every 10 s)" );
+			Console.WriteLine( "wait-ready polling (every 10 s) until is_start" );
 			float start = Time.time;
 			Host.Run( 60f, () => next > 0 );
-			Console.WriteLine( "  ready after " + ( Time.time - start ).ToString( "0.0" ) + "s" );
+			Console.WriteLine( "  is_start after " + ( Time.time - start ).ToString( "0.0" ) + " s" );
 			Host.Run( 30f );
 			Console.WriteLine( "  30 s later: next action ran " + next + " time(s)" );
 		}

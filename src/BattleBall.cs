@@ -30,11 +30,6 @@ public class BattleBall : ElveVia.CMNBehaviour<BattleBall>
 		get { return Instance.transform; }
 	}
 
-	public static Battle.BallState ballState
-	{
-		get { return Instance.m_BallState; }
-	}
-
 	public static void ChangeBallState(Battle.BallState state)
 	{
 		Instance.m_BallState = state;

@@ -16,11 +16,6 @@ public static class BattleConst
 		s_Value = value;
 	}
 
-	public static BattleConstValueData constValue
-	{
-		get { return s_Value; }
-	}
-
 	/// 操作の制限時間(秒)
 	public static float INPUT_LIMIT_TIME
 	{

@@ -63,11 +63,6 @@ public class BattleInput : ElveVia.CMNBehaviour<BattleInput>
 		Instance.m_Lock = isLock;
 	}
 
-	public static bool isLock
-	{
-		get { return Instance.m_Lock; }
-	}
-
 	/// <summary>The input's data ends with its phase: the move lines and the turn-start FS.</summary>
 	public static void ClearInputPhaseData()
 	{

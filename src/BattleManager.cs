@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -129,9 +130,9 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 	}
 
 	// The units still in the battle.
-	static System.Collections.Generic.List<BattleUnit> AllUnits()
+	static List<BattleUnit> AllUnits()
 	{
-		System.Collections.Generic.List<BattleUnit> list = new System.Collections.Generic.List<BattleUnit>();
+		List<BattleUnit> list = new List<BattleUnit>();
 		for (int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++)
 		{
 			foreach (BattleUnit unit in Instance.m_UnitList[teamKey])
@@ -197,12 +198,6 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 		{
 			Instance.m_TutorialPhase = type;
 		}
-	}
-
-	/// The tutorial step asked for last.
-	public static TutorialList.Type tutorialPhase
-	{
-		get { return Instance.m_TutorialPhase; }
 	}
 
 	public static void UpdateCosmoSealInfo(int turnNum)

@@ -110,17 +110,26 @@ public class FormationTests : IDisposable
 		m_Screen.TapDecide();
 		// The polls ask for the battle current at each round: one without a formation yet.
 		RuntimeData.CurrentBattleId = other;
-		Host.Run(15f);
-		Assert.Equal(0, m_Next);
+		Host.Run(10f, () => Polls() == 1);
+		float first = Time.time;
+		Host.Run(2f);
 		HttpMsgPackRequest stored = null;
 		HttpRequestManager.Request(HttpRequestDefine.COLOSSEUM_UPDATE_BATTLE_FORMATION, new RequestData_ColosseumUpdateBattleFormation(other, new int[6]), r => stored = r);
-		Host.Run(4f);
+		Host.Run(7f, () => stored != null);
+		Assert.NotNull(stored);
 		Assert.Equal(0, m_Next);
+		Host.Run(10f, () => Polls() == 2);
+		Assert.InRange(Time.time - first, 9.9f, 10.3f);
+		Host.Run(10f, () => m_Next > 0);
 		Host.Run(30f);
 		Assert.Equal(1, m_Next);
-		string log = m_Log.ToString();
-		Assert.Contains("colosseum/update_battle_formation {\"battle_id\":" + battle + ",\"unit_formation\":[101,102,103,104,105,106]}", log);
-		Assert.Equal(3, log.Split("wait_ready_polling {").Length - 1);
+		Assert.Equal(2, Polls());
+		Assert.Contains("colosseum/update_battle_formation {\"battle_id\":" + battle + ",\"unit_formation\":[101,102,103,104,105,106]}", m_Log.ToString());
+	}
+
+	int Polls()
+	{
+		return m_Log.ToString().Split("wait_ready_polling {").Length - 1;
 	}
 
 	[Fact]

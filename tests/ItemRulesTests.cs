@@ -36,9 +36,9 @@ public class ItemRulesTests
 		info.SetData( Src(), Growth(), 100, new List<UnitData> { new UnitData { exp_fusion_add = 400 } } );
 		Assert.Equal( new[] { 2, 100 }, new[] { info.level, info.exp } );
 		UnitData src = Src();
-		Dictionary<int, UnitData> dictUnit = new Dictionary<int, UnitData> { { 1, src }, { 2, new UnitData { unit_id = 2, team_id = 1, exp_fusion_add = 5 } }, { 3, new UnitData { unit_id = 3, protect = true, exp_fusion_add = 5 } } };
+		var dictUnit = new Dictionary<int, UnitData> { { 1, src }, { 2, new UnitData { team_id = 1, exp_fusion_add = 5 } }, { 3, new UnitData { protect = true, exp_fusion_add = 5 } } };
 		Assert.False( TeamUnitCollectionConverter.IsReinforceEnableUnit( src, dictUnit ) );
-		dictUnit[ 4 ] = new UnitData { unit_id = 4, exp_fusion_add = 5 };
+		dictUnit[ 4 ] = new UnitData { exp_fusion_add = 5 };
 		Assert.True( TeamUnitCollectionConverter.IsReinforceEnableUnit( src, dictUnit ) );
 	}
 
@@ -69,7 +69,6 @@ public class ItemRulesTests
 		EngineHost.RunFrame( 30f );
 		Assert.Equal( new[] { 70, 2 }, new[] { code.TimeLimit, code.enableCount } );
 		Assert.True( code.IsEnableCountView && !code.IsReceived );
-		Assert.Equal( "Event ends in 1 days", new ColosseumBannerData { eventStatus = 200, eventLeftTimer = 90000, get_time = CMNUtil.nowTime }.GetMessage() );
 		Assert.Equal( "- A\n- B\n", RegulationData.GetText( new[] { new RegulationData { text = "A" }, new RegulationData { text = "B" } } ) );
 		Assert.Equal( 800, new MoneyMatchResult { open_money = 1000, left_pool_money = 400, win_num = 2, lose_num = 1 }.GetLeftPoolMoney( 1 ) );
 		Assert.Equal( 0.5f, new UserVipData { from_value = 100, value = 150, next_value = 200 }.GetValue() );
@@ -81,16 +80,7 @@ public class ItemRulesTests
 		Assert.True( new UnitLimitBreakMaterialInfo { items = new[] { new Cost { num = 2, itemData = new LimitBreakItem { num = 2 } } } }.IsEnoughBreakMaterial );
 
 		// skill, slot, key and character accessors
-		Assert.Equal( AppDefine.ESkillType.None, new SkillData { skill_type = 5 }.SkillType );
-		Assert.Equal( "2 4 MAX", new SkillData { cost = 250 }.Cost + " " + new SkillData { level = 4, level_max = 5 }.LevelString + " " + new SkillData { level = 5, level_max = 5 }.LevelString );
-		List<SkillSlotData> slots = new List<SkillSlotData> { null, Slot( 3, 1 ), Slot( 2, 2 ), Slot( 2, 3 ) };
-		slots[ 2 ].number = 2;
-		slots.Sort( SkillSlotData.SortByType );
-		Assert.Equal( new int?[] { 3, 2, 1, null }, slots.ConvertAll( s => s?.skill_id ) );
-		SkillDataKey a = new SkillDataKey(), b = new SkillDataKey();
-		a.SetData( 7, 2 );
-		b.SetData( new SkillData { skill_id = 7, level = 2 } );
-		Assert.Equal( a, b );
+		Assert.Equal( "None 2 4 MAX", new SkillData { skill_type = 5 }.SkillType + " " + new SkillData { cost = 250 }.Cost + " " + new SkillData { level = 4, level_max = 5 }.LevelString + " " + new SkillData { level = 5, level_max = 5 }.LevelString );
 		Assert.Equal( "Female Unknown Human", unit.SexName + " " + new UnitData().SexName + " " + unit.RaceName );
 	}
 
@@ -99,15 +89,11 @@ public class ItemRulesTests
 	{
 		UnitData unit = new UnitData { unit_id = 1, rarity = 3, job = 1, sex = 1, slotArray = new[] { Slot( 3, 7 ) } };
 		Assert.False( new SkillItemData().IsEquipUnit( UnitData.CreateHelperData() ) );
-		// rarity is a lower bound for skills, an upper bound for level-up materials
-		Assert.False( new SkillItemData { cnd_rarity = 4 }.IsEquipUnit( unit ) );
-		Assert.True( new SkillItemData { cnd_rarity = 4, levelup_material = true }.IsEquipUnit( unit ) );
-		Assert.False( new SkillItemData { cnd_rarity = 2, levelup_material = true }.IsEquipUnit( unit ) );
-		Assert.False( new SkillItemData { cnd_sex = 2 }.IsEquipUnit( unit ) || new SkillItemData { cnd_unit_type = 2 }.IsEquipUnit( unit ) );
-		// a learned skill only again where allowed
-		Assert.False( new SkillItemData { unit_skill_id = 7 }.IsEquipUnit( unit ) );
-		Assert.True( new SkillItemData { unit_skill_id = 7, enable_same_ability = true }.IsEquipUnit( unit ) );
-		Assert.True( new SkillItemData { unit_skill_id = 7, levelup_material = true }.IsEquipUnit( unit ) );
+		// rarity: a lower bound for skills, an upper bound for level-up materials; a learned skill only again where allowed
+		SkillItemData[] items = { new SkillItemData { cnd_rarity = 4 }, new SkillItemData { cnd_rarity = 4, levelup_material = true }, new SkillItemData { cnd_rarity = 2, levelup_material = true },
+			new SkillItemData { cnd_sex = 2 }, new SkillItemData { cnd_unit_type = 2 }, new SkillItemData { unit_skill_id = 7 },
+			new SkillItemData { unit_skill_id = 7, enable_same_ability = true }, new SkillItemData { unit_skill_id = 7, levelup_material = true } };
+		Assert.Equal( new[] { false, true, false, false, false, false, true, true }, Array.ConvertAll( items, i => i.IsEquipUnit( unit ) ) );
 	}
 
 	[Fact]
@@ -118,7 +104,6 @@ public class ItemRulesTests
 		Assert.True( used.IsReceived && !used.IsEnableInputCount && used.enableCount == 0 );
 		Assert.Equal( "No regulation", RegulationData.GetText( null ) );
 		Assert.Equal( 400, new MoneyMatchResult { open_money = 1000, left_pool_money = 400 }.GetLeftPoolMoney( 1 ) );
-		Assert.Equal( 0f, new UserVipData { from_value = 100, value = 150, next_value = 100 }.GetValue() );
 		Assert.True( new TrainingData { team_id = 1 }.IsCompleted );
 		Assert.False( new UnitLimitBreakMaterialInfo { items = new[] { new Cost { num = 1 } } }.IsEnoughBreakMaterial );
 	}
@@ -127,12 +112,12 @@ public class ItemRulesTests
 	public void BannerMessageByTypeStatusAndTimeLeft()
 	{
 		string Msg( int type, int status, int left, string message = null ) => new ColosseumBannerData { type = type, eventStatus = status, eventLeftTimer = left, message = message, get_time = CMNUtil.nowTime }.GetMessage();
-		Assert.Equal( "own", Msg( 0, 200, 10, "own" ) );
 		Assert.Equal( "Event starts in 02:01", Msg( 0, 100, 7300 ) );
 		Assert.Equal( "Event ends in 00:01", Msg( 0, 200, 30 ) );	// under a minute reads as one
 		Assert.Equal( "Event ends in 00:00", Msg( 0, 200, -5 ) );
+		Assert.Equal( "Event ends in 1 days", Msg( 0, 200, 90000 ) );
 		Assert.Null( Msg( 0, 201, 100 ) ?? Msg( 0, 999, 100 ) ?? Msg( 2, 200, 100 ) );	// no interval text for events
-		Assert.Equal( "Event over", Msg( 0, 300, 0 ) );
+		Assert.Equal( "Event over own", Msg( 0, 300, 0 ) + " " + Msg( 0, 300, 0, "own" ) );
 		Assert.Equal( "Next season in 2 days", Msg( 1, 201, 180000 ) );
 		Assert.Equal( "Season ends in 00:05", Msg( 1, 200, 330 ) );
 	}

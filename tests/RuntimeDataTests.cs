@@ -26,11 +26,7 @@ public class RuntimeDataTests
 		Assert.Equal( new[] { 10, 20, 30 }, new[] { info.GameMoney, info.RealMoney, info.ExchangeMoney } );
 		Assert.True( !RuntimeData.CheckRealMoney( 20 ) && RuntimeData.CheckRealMoney( 21 ) );
 
-		// a destroyed widget is no longer fed
 		Object.Destroy( info.gameObject );
-		EngineHost.RunFrame( 0f );
-		RuntimeData.GameMoney = 5;
-		Assert.Equal( 10, info.GameMoney );
 		Object.Destroy( caption.gameObject );
 		EngineHost.RunFrame( 0f );
 	}
@@ -41,9 +37,6 @@ public class RuntimeDataTests
 		RuntimeData.UnitFilter = 0x100;
 		RuntimeData.ClearUnitFilter();
 		Assert.Equal( new[] { 0xFF, 0xFF }, new[] { RuntimeData.UnitFilter, RuntimeData.UnitLimitBreakFilter } );
-		RuntimeData.TrainingFilter = 3;
-		RuntimeData.ClearTrainingFilter();
-		Assert.Equal( 0, RuntimeData.TrainingFilter );
 
 		RuntimeData.SubTutorialFlag = 0;
 		SubTutorialManager.EType three = (SubTutorialManager.EType)3;

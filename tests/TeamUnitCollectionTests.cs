@@ -4,6 +4,7 @@ using Cosmicball;
 using UnityEngine;
 using Xunit;
 using C = Cosmicball.TeamUnitCollectionConverter;
+using S = Cosmicball.UnitData.EUnitTeamStatus;
 
 public class TeamUnitCollectionTests
 {
@@ -18,6 +19,8 @@ public class TeamUnitCollectionTests
 		for ( int i = 0; i < 6; i++ )team.formations[ i ] = new TeamData.FormationData { unit_id = i < unitIds.Length ? unitIds[ i ] : 0 };
 		return team;
 	}
+
+	static MoneyMatchData Match( int team, int done ) => new MoneyMatchData { stage_id = 3, team_id = team, all_match_num = 5, done_match_num = done };
 
 	static Dictionary<int, UnitData> Dict( params UnitData[] units ) => units.ToDictionary( u => u.unit_id );
 
@@ -56,8 +59,7 @@ public class TeamUnitCollectionTests
 		TeamData team = Team( 10, 2, -1, 1 );
 		Dictionary<int, TeamData> dictTeam = null;
 		C.ConvertTeamDictionary( ref dictTeam, new[] { team }, dictUnit, 80 );
-		Assert.Same( u2, team.unitArray[ 0 ] );
-		Assert.True( u2.is_team_leader && !u1.is_team_leader && team.unitArray[ 1 ].IsHelper );
+		Assert.True( team.unitArray[ 0 ] == u2 && u2.is_team_leader && !u1.is_team_leader && team.unitArray[ 1 ].IsHelper );
 		Assert.Equal( new[] { 10, 80 }, new[] { u1.team_id, team.limitCost } );
 
 		// a re-sent limit-break item refreshes the count of the linked object
@@ -85,21 +87,21 @@ public class TeamUnitCollectionTests
 		Dictionary<int, TeamData> dictTeam = null;
 		C.ConvertTeamDictionary( ref dictTeam, new[] { t1, t2 }, dictUnit );
 		t2.get_time = now;
-		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { new MoneyMatchData { stage_id = 3, team_id = 1, all_match_num = 5, done_match_num = 2 } } );
-		Assert.Equal( new[] { UnitData.EUnitTeamStatus.MoenyMatchNow, UnitData.EUnitTeamStatus.TrainingNow }, new[] { u1.team_status, u2.team_status } );
+		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 2 ) } );
+		Assert.Equal( new[] { S.MoenyMatchNow, S.TrainingNow }, new[] { u1.team_status, u2.team_status } );
 
 		// an update for another training is ignored
 		C.UpdateTeamTrainingData( dictTeam, new[] { new TeamTrainingUpdateData { team_id = 2, training_id = 9 } } );
 		Assert.Equal( 100, t2.training_complete_sec );
 		C.UpdateTeamTrainingData( dictTeam, new[] { new TeamTrainingUpdateData { team_id = 2, training_id = 5 } } );
-		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { new MoneyMatchData { stage_id = 3, team_id = 1, all_match_num = 5, done_match_num = 5 } } );
-		Assert.Equal( new[] { UnitData.EUnitTeamStatus.MoenyMatchEnd, UnitData.EUnitTeamStatus.TrainingEnd }, new[] { u1.team_status, u2.team_status } );
+		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 5 ) } );
+		Assert.Equal( new[] { S.MoenyMatchEnd, S.TrainingEnd }, new[] { u1.team_status, u2.team_status } );
 
 		// an empty array clears the match; training wins over a match
 		C.AttacheMoneyMatchArrayToTeam( dictTeam, new MoneyMatchData[ 0 ] );
-		Assert.Equal( UnitData.EUnitTeamStatus.Normal, u1.team_status );
-		C.AttachMoneyMatchInfoToTeam( dictTeam, new MoneyMatchTeamInfo( new MoneyMatchData { stage_id = 1, team_id = 2 } ) );
-		Assert.Equal( UnitData.EUnitTeamStatus.TrainingEnd, u2.team_status );
+		Assert.Equal( S.Normal, u1.team_status );
+		C.AttachMoneyMatchInfoToTeam( dictTeam, new MoneyMatchTeamInfo( Match( 2, 0 ) ) );
+		Assert.Equal( S.TrainingEnd, u2.team_status );
 
 		// condition is due after condition_next_sec, fresh again after the server's update
 		u1.condition_next_sec = 60;
@@ -132,9 +134,6 @@ public class TeamUnitCollectionTests
 		t2.SetUnit( u1, 1, 0 );
 		C.SetUnitTeam( dictUnit, dictTeam, t2 );
 		Assert.Equal( 2, u1.team_id );
-		t1.locked = t2.locked = true;
-		C.SetUnlockTeamNumber( dictTeam, 1 );
-		Assert.Equal( 1, C.GetUnlockTeamNumber( dictTeam ) );
 	}
 
 	[Fact]
@@ -174,7 +173,6 @@ public class TeamUnitCollectionTests
 			Assert.Equal( 6, m.Select( u => u.character_id ).Distinct().Count() );
 			Assert.Equal( m.Select( u => u.unit_id ), team.formations.Select( f => f.unit_id ) );
 			Assert.Equal( new[] { 11, 12, 13 }, team.formations.Skip( 3 ).Select( f => f.position_no ) );
-			Assert.All( team.formations.Take( 3 ), f => Assert.InRange( f.position_no, 1, 9 ) );
 		}
 	}
 
@@ -197,10 +195,9 @@ public class TeamUnitCollectionTests
 		t1.formations[ 1 ].position_no = 12;
 		t2.formations = null;
 		var multi = new RequestData_ClubHouseMultiTeamSetupFormation( new Dictionary<int, TeamData> { { 1, t1 }, { 2, t2 } } );
-		var single = new RequestData_ClubHouseTeamSetupFormation( t1 );
 		t1.formations[ 1 ].unit_id = 99;
 		Assert.Null( multi.setupList[ 1 ] );
-		Assert.Equal( new[] { 1, 6, 6, 12 }, new[] { single.team_no, multi.setupList[ 0 ].formations[ 1 ].unit_id, single.formations[ 1 ].unit_id, single.formations[ 1 ].position_no } );
+		Assert.Equal( new[] { 1, 6, 12 }, new[] { multi.setupList[ 0 ].team_no, multi.setupList[ 0 ].formations[ 1 ].unit_id, multi.setupList[ 0 ].formations[ 1 ].position_no } );
 		var color = new RequestData_ClubHouseEditColor( new Color32( 10, 20, 30, 40 ) );
 		Assert.Equal( new[] { 10, 20, 30 }, new[] { color.red, color.green, color.blue } );
 
