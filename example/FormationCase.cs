@@ -163,7 +163,7 @@ public static class FormationCase
 			// The battle the matching made: a room on the server.
 			HttpMsgPackRequest room = null;
 			HttpRequestManager.Request( HttpRequestDefine.SINGLEMODE_CREATE_ROOM, new RequestData_SingleModeCreateRoom( 0, 1, 2, new int[6], null, 0, 0 ), r => room = r );
-			Host.Run( 10f, () => room != null );
+			Host.Run( 10f, () => room != null, 0.01f );
 			if( room == null || !room.isSuccess )
 			{
 				Console.WriteLine( "no server answer: start it first" );
@@ -216,7 +216,7 @@ public static class FormationCase
 			screen.TapDecide();
 			Console.WriteLine( screen.Show() );
 			Console.WriteLine( "  decide tappable again: " + screen.TapDecide() );
-			Host.Run( 10f, () => next > 0 );
+			Host.Run( 10f, () => next > 0, 0.01f );
 			Console.WriteLine( screen.Show() );
 			Info();
 		}

@@ -102,15 +102,15 @@ public class DebugDispTests : IDisposable
 		try
 		{
 			Click("Normal");
-			m_Server.Stop();
+			// an unknown path: the server answers 404
+			string url = HttpRequestManager.BaseUrl;
+			HttpRequestManager.BaseUrl = url + "missing/";
 			Click("TutorialClear");
-			// the refused connection is answered within these frames
-			for (int i = 0; i < 50; i++) { Thread.Sleep(10); EngineHost.RunFrame(0.5f); }
+			for (int i = 0; i < 400 && !log.ToString().Contains("-> 404"); i++) Thread.Sleep(10);
+			for (int i = 0; i < 20; i++) { Thread.Sleep(10); EngineHost.RunFrame(0.5f); }
 			Assert.Contains("TutorialClear", GUI.DrawnTexts);
 
-			m_Server = new GameServer();
-			m_Server.Start(0);
-			HttpRequestManager.BaseUrl = "http://127.0.0.1:" + m_Server.Port + "/";
+			HttpRequestManager.BaseUrl = url;
 			Click("TutorialClear");
 			for (int i = 0; i < 400 && !GUI.DrawnTexts.Contains(prompt); i++) { Thread.Sleep(10); EngineHost.RunFrame(0.5f); }
 			Assert.DoesNotContain("TutorialClear", GUI.DrawnTexts);

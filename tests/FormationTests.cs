@@ -48,7 +48,7 @@ public class FormationTests : IDisposable
 	{
 		HttpMsgPackRequest answer = null;
 		HttpRequestManager.Request(HttpRequestDefine.SINGLEMODE_CREATE_ROOM, new RequestData_SingleModeCreateRoom(0, 1, 1, new int[6], null, 0, 0), r => answer = r);
-		Host.Run(10f, () => answer != null);
+		Host.Run(10f, () => answer != null, 0.01f);
 		return answer.GetResponseData<ResponseData_SingleModeCreateRoom>().battle_id;
 	}
 
@@ -81,7 +81,7 @@ public class FormationTests : IDisposable
 		Assert.Equal(new[] { 3, 2, 4, 5, 6, 1 }, Shown());
 		Assert.False(m_Screen.Decide.activeSelf || m_Screen.Reset.activeSelf);
 		Assert.True(m_Screen.Wait.activeSelf);
-		Host.Run(10f, () => m_Next > 0);
+		Host.Run(10f, () => m_Next > 0, 0.01f);
 		Assert.Equal(1, m_Next);
 		Assert.Equal(1, RuntimeData.CurrentBattleId);
 		Assert.Contains("singlemode/create_room {\"event_id\":0,\"select_stage_id\":3,\"select_team_no\":1,\"unit_formation\":[106,102,101,103,104,105]", m_Log.ToString());
@@ -110,17 +110,17 @@ public class FormationTests : IDisposable
 		m_Screen.TapDecide();
 		// The polls ask for the battle current at each round: one without a formation yet.
 		RuntimeData.CurrentBattleId = other;
-		Host.Run(10f, () => Polls() == 1);
+		Host.Run(10f, () => Polls() == 1, 0.01f);
 		float first = Time.time;
 		Host.Run(2f);
 		HttpMsgPackRequest stored = null;
 		HttpRequestManager.Request(HttpRequestDefine.COLOSSEUM_UPDATE_BATTLE_FORMATION, new RequestData_ColosseumUpdateBattleFormation(other, new int[6]), r => stored = r);
-		Host.Run(7f, () => stored != null);
+		Host.Run(7f, () => stored != null, 0.01f);
 		Assert.NotNull(stored);
 		Assert.Equal(0, m_Next);
 		Host.Run(10f, () => Polls() == 2);
 		Assert.InRange(Time.time - first, 9.9f, 10.3f);
-		Host.Run(10f, () => m_Next > 0);
+		Host.Run(10f, () => m_Next > 0, 0.01f);
 		Host.Run(30f);
 		Assert.Equal(1, m_Next);
 		Assert.Equal(2, Polls());
