@@ -65,7 +65,7 @@ public static class BattleCase
 	}
 
 	// Two teams of six on panels 1-6, the player's unit 4 absent.
-	static SDBattleInitData NewBattle()
+	internal static SDBattleInitData NewBattle()
 	{
 		SDBattleInitData save = new SDBattleInitData();
 		ResponseData_BattleInit init = new ResponseData_BattleInit();
@@ -90,7 +90,7 @@ public static class BattleCase
 	}
 
 	// The battle scene as its prefab: managers on the root, ball, camera, voices, UI and the gadget links below.
-	static void Build()
+	internal static void Build()
 	{
 		Host.Prefab( "BattleStart", root => { Host.Make( "BattleReady", root ); Host.Make( "BattleFight", root ); } );
 		Host.Prefab( "ResultGameSet", root => { } );

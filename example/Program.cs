@@ -15,6 +15,7 @@ public static class Program
 			case "mapdrag": return MapDragCase.Run( args );
 			case "debug": return DebugCase.Run( args );
 			case "battle": return BattleCase.Run( args );
+			case "looseball": return LooseBallCase.Run( args );
 			default:
 				Console.WriteLine( "usage: dotnet run --project example -- <case> [args]" );
 				return 1;

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public static class BattleDebug
 {
+	public static void Log(object message)
+	{
+		Debug.Log(message);
+	}
+
 	public static void LogError(object message)
 	{
 		Debug.LogError(message);

@@ -226,12 +226,12 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 
 				availableUnitList.Add(unitList[n]);
 			}
-			// Last resort: retry once as LOOP_CHECK, which drops the type filters, then once as
-			// EMPTY_SHOT_NR with loopCheckEnable false. That stops the recursion and can end in
-			// -1.
+			// Last resort: retry as LOOP_CHECK, which drops the type filters, then as EMPTY_SHOT_NR
+			// on the other team with loopCheckEnable false, which is passed on to its LOOP_CHECK
+			// retry, so that one ends in -1.
 			if (availableUnitList.Count == 0) {
 				if (_type != LoseBallType.LOOP_CHECK) {
-					return GetTereportBallTargetUnitClogsId(LoseBallType.LOOP_CHECK);
+					return GetTereportBallTargetUnitClogsId(LoseBallType.LOOP_CHECK, loopCheckEnable);
 				}
 				else if (loopCheckEnable == true) {
 					return GetTereportBallTargetUnitClogsId(LoseBallType.EMPTY_SHOT_NR, false);

@@ -220,6 +220,17 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 		get { return Instance.m_TraitControl; }
 	}
 
+	/// <summary>The sum of the first parameters of the unit's enabled traits whose job is that result (the traits carry no side, so ead does not narrow it).</summary>
+	public static int GetTraitResultParam(BattleUnit unit, TRAIT.TraitControl.EAD ead, TRAIT.TraitControl.EResult result, bool isCheck)
+	{
+		int sum = 0;
+		foreach (TRAIT.TraitControl.TraitAction action in unit.traitCatchList)
+		{
+			if (action.enable && action.job != null && action.job.jobNo == (int)result) sum += action.job.jobParam1;
+		}
+		return sum;
+	}
+
 	public static void TraitCheck(Battle.TraitTiming timing, bool isLoop, bool isSub, bool enemyOff)
 	{
 		Instance.m_TraitControl.Check(timing, enemyOff);

@@ -148,7 +148,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 	//====================================
 
 	/// 直前のターンの相手
-	public static int GetSuccessionPhase(int teamKey, bool attackPhase)
+	public static int GetSuccessionPhase(int teamKey, bool attackPhase = true)
 	{
 		if (null == Instance.m_SuccessionPhase || !BattleUtil.Included(teamKey, 0, 1))
 		{

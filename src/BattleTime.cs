@@ -13,6 +13,18 @@ public static class BattleTime
 		get { return s_Frame; }
 	}
 
+	/// The frames passed, with the fraction of the frame under way.
+	public static float currentBattleFrameSec
+	{
+		get { return (float)(s_Time * FRAME_RATE); }
+	}
+
+	/// Seconds of one frame.
+	public static float updateTime
+	{
+		get { return 1f / FRAME_RATE; }
+	}
+
 	/// 経過秒(フレーム単位)
 	public static float currentBattleTime
 	{

@@ -23,6 +23,8 @@ public class BattleUnit : MonoBehaviour
 	Battle.UnitState m_Motion;
 	bool m_ConditionEffect;
 	int m_PanelStatus;
+	Battle.CurbType m_CurbType;
+	bool m_OutEnable;
 
 	/// <summary>Sets the unit up from its battle parameters.</summary>
 	public void Init(int teamKey, int unitNo, BattleUnitParamData param)
@@ -35,7 +37,7 @@ public class BattleUnit : MonoBehaviour
 		m_NextHomePanel = param.home_panel;
 		// 欠席
 		m_Removed = param.is_absent;
-		m_StatusLimitTurnList = new int[System.Enum.GetValues(typeof(Battle.Status.Type)).Length];
+		m_StatusLimitTurnList = new int[(int)System.Linq.Enumerable.Max((Battle.Status.Type[])System.Enum.GetValues(typeof(Battle.Status.Type))) + 1];
 		m_PropertySkillCounts = new int[param.property_skill_ids != null ? param.property_skill_ids.Length : 0];
 	}
 
@@ -140,6 +142,72 @@ public class BattleUnit : MonoBehaviour
 		{
 			m_Status &= ~(1 << (int)type);
 			m_StatusLimitTurnList[(int)type] = 0;
+		}
+	}
+
+	/// Team x 10 + unit number.
+	public int clogsNo { get { return m_TeamKey * 10 + m_UnitNo; } }
+
+	/// 自爆スパイク (set by the attack that gives it)
+	public Battle.CurbType curbType
+	{
+		get { return m_CurbType; }
+		set { m_CurbType = value; }
+	}
+
+	/// アウト確定 (the unit goes out at the end of the action)
+	public bool outEnable
+	{
+		get { return m_OutEnable; }
+		set { m_OutEnable = value; }
+	}
+
+	public Vector3 unitPosition { get { return transform.position; } }
+
+	/// Where the unit holds the ball: the unit itself.
+	public Transform ballGrabTf { get { return transform; } }
+
+	/// <summary>The unit turns to face target over frames battle frames from startFrame.</summary>
+	public void TurnBegin(Vector3 target, int frames, int startFrame)
+	{
+		Vector3 dir = target - unitPosition;
+		float toYaw = (float)(System.Math.Atan2(dir.x, dir.z) * 180.0 / System.Math.PI);
+		StartCoroutine(Turn(transform.eulerAngles.y, toYaw, frames, startFrame));
+	}
+
+	System.Collections.IEnumerator Turn(float fromYaw, float toYaw, int frames, int startFrame)
+	{
+		// the short way round
+		float delta = ((toYaw - fromYaw) % 360f + 540f) % 360f - 180f;
+		while (true)
+		{
+			float rate = Mathf.Min(1f, (float)(BattleTime.currentBattleFrame - startFrame) / frames);
+			transform.eulerAngles = new Vector3(0f, fromYaw + delta * rate, 0f);
+			if (1f <= rate) yield break;
+			yield return null;
+		}
+	}
+
+	/// <summary>The unit goes to its idle motion (one idle motion, with the ball or without).</summary>
+	public void SetIdleState(bool withBall)
+	{
+		m_Motion = Battle.UnitState.Idle;
+	}
+
+	/// <summary>The unit is moved to position over frames battle frames.</summary>
+	public void ForceMoveBegin(int frames, Vector3 position, Battle.ForceMoveType type)
+	{
+		StartCoroutine(ForceMove(transform.position, position, frames, BattleTime.currentBattleFrame));
+	}
+
+	System.Collections.IEnumerator ForceMove(Vector3 from, Vector3 to, int frames, int startFrame)
+	{
+		while (true)
+		{
+			float rate = Mathf.Min(1f, (float)(BattleTime.currentBattleFrame - startFrame) / frames);
+			transform.position = from + (to - from) * rate;
+			if (1f <= rate) yield break;
+			yield return null;
 		}
 	}
 

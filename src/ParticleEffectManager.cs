@@ -8,6 +8,12 @@ public class ParticleEffectManager
 	public class EffectData
 	{
 		public GameObject gameObject;
+
+		/// <summary>The effect ends: its object goes.</summary>
+		public void Stop()
+		{
+			Object.Destroy(gameObject);
+		}
 	}
 
 	/// <summary>Places the effect of that name under parent at the local position and rotation.</summary>

@@ -6,5 +6,17 @@ namespace Battle
 	public enum BallState
 	{
 		Null,
+		/// ルーズボール: a hit ball falling, a ball bouncing off a catch, bouncing inside, its last bounce
+		HitBallFalling,
+		RecieveAerial,
+		InBounding,
+		LastBounding,
+		/// スピン: rising, spinning on the ground, passed to the receiver, caught
+		SpinAerial,
+		SpinGround,
+		SpinPass,
+		SpinCatched,
+		/// テレポート中
+		InTeleporting,
 	}
 }

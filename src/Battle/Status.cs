@@ -9,6 +9,8 @@ namespace Battle
 		{
 			DON_PASS,
 			PARALYSIS,
+			/// デスウォーラント; its turns left are index 8 of a unit's list, as the loose ball reads them
+			DEATH_WARRANT = 8,
 		}
 	}
 }

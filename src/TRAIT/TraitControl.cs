@@ -17,7 +17,8 @@ namespace TRAIT
 		/// 特性の結果
 		public enum EResult
 		{
-			eBallGether,
+			/// ルーズボール収集 (trait job 29)
+			eBallGether = 29,
 		}
 
 		/// 発動中の特性
