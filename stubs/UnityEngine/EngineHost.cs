@@ -105,7 +105,8 @@ namespace UnityEngine
 			for( Type type = target.GetType(); type != null; type = type.BaseType )
 			{
 				FieldInfo field = type.GetField( fieldName, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic );
-				if( field != null )
+				// Unity's serializer sets public fields and private ones marked [SerializeField] only
+				if( field != null && ( field.IsPublic || field.IsDefined( typeof( SerializeField ), false ) ) )
 				{
 					field.SetValue( target, value );
 					return;
