@@ -90,7 +90,7 @@ public static class BattleCase
 	}
 
 	// The battle scene as its prefab: managers on the root, ball, camera, voices, UI and the gadget links below.
-	internal static void Build()
+	public static void Build()
 	{
 		Host.Prefab( "BattleStart", root => { Host.Make( "BattleReady", root ); Host.Make( "BattleFight", root ); } );
 		Host.Prefab( "ResultGameSet", root => { } );

@@ -83,7 +83,7 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 		}
 	}
 
-	/// <summary>A unit without HP at the start does not take the field.</summary>
+	/// <summary>A unit without HP at the start goes to the outfield.</summary>
 	public static void CheckBattleStartHp()
 	{
 		foreach (BattleUnit unit in AllUnits())

@@ -192,7 +192,7 @@ public class BattleUiManager : ElveVia.CMNBehaviour<BattleUiManager>
 		Enable(Instance.m_CosmoDragItem, enable);
 	}
 
-	/// <summary>Which of the team's units can take cosmo: those on the field.</summary>
+	/// <summary>Which of the team's units can take cosmo: those in the infield.</summary>
 	public static void UpdateCosmoInjectStateList(int teamKey)
 	{
 		for (int unitNo = 0; unitNo < BattleConst.MEMBER_NUM; unitNo++)

@@ -92,7 +92,7 @@ public class BattleUnit : MonoBehaviour
 	/// 除外 (out of this battle)
 	public bool removed { get { return m_Removed; } }
 
-	/// フィールドにいるか
+	/// 内野にいるか (false: 外野)
 	public bool infield
 	{
 		get { return m_Infield; }

@@ -5,7 +5,5 @@ public class MatchingController
 {
 	public enum Conduct
 	{
-		Single,		// シングルモード
-		Matching,	// マッチング
 	}
 }

@@ -19,7 +19,7 @@ public class UnitGadget : MonoBehaviour
 	private UISprite m_SpriteIcon;
 
 	/// <summary>
-	/// The tap handlers and the flag are not used by the screens here, which pass none.
+	/// Its callers pass no tap handlers and no selection.
 	/// </summary>
 	public void SetData(UnitData unit, System.Action<UnitGadget> funcClick, System.Action<UnitGadget> funcPress, bool select)
 	{

@@ -27,24 +27,7 @@ public class BattleTests
 		return new SDBattleInitData { initData = init };
 	}
 
-	static T Add<T>( GameObject obj, params object[] fields ) where T : Component
-	{
-		bool active = obj.activeSelf;
-		obj.SetActive( false );
-		T component = obj.AddComponent<T>();
-		for( int i = 0; i < fields.Length; i += 2 ) EngineHost.SetField( component, (string)fields[i], fields[i + 1] );
-		obj.SetActive( active );
-		return component;
-	}
-
-	static GameObject Make( string name, GameObject parent )
-	{
-		GameObject obj = new GameObject( name );
-		obj.transform.parent = parent.transform;
-		return obj;
-	}
-
-	// The battle scene as its prefab, started on the saved battle.
+	// The battle scene as the example builds it, started on the saved battle.
 	void Build( SDBattleInitData save, bool keepPlayData = false )
 	{
 		EngineHost.Reset();
@@ -53,45 +36,9 @@ public class BattleTests
 		BattleData.enableContinue = false;
 		SaveDataAccessor<SDBattleInitData>.Data = save;
 		if( !keepPlayData ) SaveDataAccessor<SDPlayData>.Data = new SDPlayData();
-		EngineHost.RegisterPrefab( "BattleStart", () => { GameObject obj = new GameObject( "BattleStart" ); Make( "BattleReady", obj ); Make( "BattleFight", obj ); return obj; } );
-		foreach( string name in new[] { "BattleAttackTurn", "BattleDefenseTurn" } )
-		{
-			EngineHost.RegisterPrefab( name, () => { GameObject obj = new GameObject( name ); obj.AddComponent<BattleTurnGadget>(); return obj; } );
-		}
-		EngineHost.RegisterPrefab( "BattleResultGadget", () =>
-		{
-			GameObject obj = new GameObject( "BattleResultGadget" );
-			obj.SetActive( false );
-			Add<BattleResultGadget>( obj, "m_CommentLabel", Add<CMNUILabel>( Make( "Comment", obj ) ) );
-			return obj;
-		} );
-		m_Root = new GameObject( "Battle" );
-		m_Root.SetActive( false );
-		List<CmnVoiceList.VoiceInfo> voices = new List<CmnVoiceList.VoiceInfo>();
-		foreach( string type in Enum.GetNames( typeof( BattleVoiceList.EVoiceType ) ) )
-		{
-			voices.Add( new CmnVoiceList.VoiceInfo { m_Clips = new[] { AudioClip.Create( type, 100, 1, 100, false ) } } );
-		}
-		BattleVoiceList voiceList = Add<BattleVoiceList>( Make( "Voice", m_Root ), "m_VoiceArray", voices.ToArray() );
-		m_Voice = voiceList.GetComponent<AudioSource>();
-		Add<BattleBall>( Make( "Ball", m_Root ) );
-		Add<BattleCameraManager>( Make( "Camera", m_Root ), "m_Positions", new Vector3[2] );
-		Add<BattleScene>( m_Root );
-		Add<BattlePhase>( m_Root );
-		Add<BattleManager>( m_Root, "m_BgmName", "bgm", "m_VoiceList", voiceList, "m_ContinueDialog", Make( "Continue", m_Root ) );
-		Add<BattleUiManager>( m_Root, "m_ScoreLabel", new CMNUILabel[2], "m_UiParts", new GameObject[3], "m_CosmoGauge", new Collider[2],
-			"m_RestTimeSlider", Add<UISlider>( Make( "Slider", m_Root ) ), "m_RestTimeText", Add<CMNUILabel>( Make( "Rest", m_Root ) ),
-			"m_HelpText", Add<CMNUILabel>( Make( "Help", m_Root ) ) );
-		foreach( Type type in new[] { typeof( BattleInput ), typeof( BattleBallSequence ), typeof( BattleBallShot ), typeof( BattleStageManager ), typeof( BattleTeamManager ) } )
-		{
-			m_Root.AddComponent( type );
-		}
-		foreach( string name in new[] { "BattleStart", "ResultGameSet", "BattleAttackTurn", "BattleDefenseTurn", "BattleExtraAttackTurn", "BattleResultGadget" } )
-		{
-			Add<LinkPrefab>( Make( name, m_Root ), "m_PrefabName", name );
-		}
-		m_Root.transform.FindChild( "Continue" ).gameObject.SetActive( false );
-		m_Root.SetActive( true );
+		BattleCase.Build();
+		m_Root = BattleManager.Instance.gameObject;
+		m_Voice = m_Root.transform.FindChild( "Voice" ).GetComponent<AudioSource>();
 	}
 
 	static void Frames( float seconds )
@@ -112,7 +59,7 @@ public class BattleTests
 
 	string Help()
 	{
-		return On( "Help" ) ? m_Root.transform.FindChild( "Help" ).GetComponent<CMNUILabel>().text : null;
+		return On( "UI/Help" ) ? m_Root.transform.FindChild( "UI/Help" ).GetComponent<CMNUILabel>().text : null;
 	}
 
 	[Fact]
@@ -134,7 +81,7 @@ public class BattleTests
 		Assert.Equal( BattlePhase.Type.ATK_OPERATION, BattlePhase.NowPhase );
 		Assert.False( On( "BattleStart/BattleStart" ) );
 		Assert.Contains( Battle.TraitTiming.BATTLE_START, BattleManager.traitControl.runTimingList );
-		Assert.Equal( "bgm", SoundPlayer.BgmName );
+		Assert.Equal( "bgm_battle", SoundPlayer.BgmName );
 		Assert.Equal( 1, BattlePhase.turnNum );
 	}
 
@@ -201,12 +148,12 @@ public class BattleTests
 		BattleBallSequence.M_Order.Add( 3 );
 		Frames( 5.1f );
 		Assert.Equal( "eTime10Jp", m_Voice.clip.name );
-		Assert.Equal( "10", m_Root.transform.FindChild( "Rest" ).GetComponent<CMNUILabel>().text );
-		Assert.InRange( m_Root.transform.FindChild( "Slider" ).GetComponent<UISlider>().value, 0.6f, 0.67f );
+		Assert.Equal( "10", m_Root.transform.FindChild( "UI/RestText" ).GetComponent<CMNUILabel>().text );
+		Assert.InRange( m_Root.transform.FindChild( "UI/RestSlider" ).GetComponent<UISlider>().value, 0.6f, 0.67f );
 		Frames( 2f );
 		// played once: the one-second voice has ended
 		Assert.False( m_Voice.isPlaying );
-		Assert.Equal( "8", m_Root.transform.FindChild( "Rest" ).GetComponent<CMNUILabel>().text );
+		Assert.Equal( "8", m_Root.transform.FindChild( "UI/RestText" ).GetComponent<CMNUILabel>().text );
 		RunTo( BattlePhase.Type.ACTION_START );
 		Assert.Equal( "eTimeOver", m_Voice.clip.name );
 		Assert.Single( ElveVia.SEPlayer.Played.FindAll( se => se == "se_039_battle_timelimit_over" ) );
@@ -215,7 +162,7 @@ public class BattleTests
 		// placeable panels 2,3,4,5,7,8,9; turn 1: (5 x 1) mod 7 = 5
 		Assert.Equal( 8, BattleBallSequence.lockOnPanelNo );
 		Assert.True( BattleManager.GetReservationCommand( 0 ).input_time_out );
-		Assert.Equal( 0f, m_Root.transform.FindChild( "Slider" ).GetComponent<UISlider>().value );
+		Assert.Equal( 0f, m_Root.transform.FindChild( "UI/RestSlider" ).GetComponent<UISlider>().value );
 	}
 
 	[Fact]
@@ -287,7 +234,7 @@ public class BattleTests
 		BattlePhase.ChangePhase( BattlePhase.Type.COMMENT_CUT_IN );
 		Frames( 2.1f );
 		Assert.Equal( BattlePhase.Type.CONTINUE_CHECK, BattlePhase.NowPhase );
-		Assert.True( On( "Continue" ) );
+		Assert.True( On( "ContinueDialog" ) );
 	}
 
 	[Fact]

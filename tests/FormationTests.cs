@@ -81,6 +81,7 @@ public class FormationTests : IDisposable
 		Assert.Equal(new[] { 3, 2, 4, 5, 6, 1 }, Shown());
 		Assert.False(m_Screen.Decide.activeSelf || m_Screen.Reset.activeSelf);
 		Assert.True(m_Screen.Wait.activeSelf);
+		Assert.Equal(0, m_Next);	// the answer comes on a later frame
 		Host.Run(10f, () => m_Next > 0, 0.01f);
 		Assert.Equal(1, m_Next);
 		Assert.Equal(1, RuntimeData.CurrentBattleId);

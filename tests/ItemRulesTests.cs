@@ -66,13 +66,15 @@ public class ItemRulesTests
 		EngineHost.Reset();
 		SerialCodeGroupData code = new SerialCodeGroupData { input_count_limit = 3, input_count = 1, time_limit_sec = 100 };
 		code.Init();
+		AreaData area = new AreaData { area_id = 105, valid_to = DateTime.Now.AddSeconds( 3600 ).ToString( "yyyy-MM-dd HH:mm:ss" ) };
+		area.Init();
 		EngineHost.RunFrame( 30f );
 		Assert.Equal( new[] { 70, 2 }, new[] { code.TimeLimit, code.enableCount } );
+		Assert.InRange( area.TimeLimit, 3590, 3600 );	// the elapsed time counts once
 		Assert.True( code.IsEnableCountView && !code.IsReceived );
 		Assert.Equal( "- A\n- B\n", RegulationData.GetText( new[] { new RegulationData { text = "A" }, new RegulationData { text = "B" } } ) );
 		Assert.Equal( 800, new MoneyMatchResult { open_money = 1000, left_pool_money = 400, win_num = 2, lose_num = 1 }.GetLeftPoolMoney( 1 ) );
 		Assert.Equal( 0.5f, new UserVipData { from_value = 100, value = 150, next_value = 200 }.GetValue() );
-		AreaData area = new AreaData { area_id = 105 };
 		Assert.Equal( "エリア5 planet0105 ステージ3-12", area.Number( 100 ) + " " + area.Resource + " " + new StageData { area_id = 3, stage_id = 12 }.Number );
 		Assert.Equal( "2024/05/06 07:08", new BattleLogData { battle_start_time = "2024-05-06 07:08:09" }.Date );
 		TrainingData training = new TrainingData { team_id = 1, team = new TeamData { training_id = 1, training_complete_sec = 50, get_time = CMNUtil.nowTime } };
@@ -120,15 +122,5 @@ public class ItemRulesTests
 		Assert.Equal( "Event over own", Msg( 0, 300, 0 ) + " " + Msg( 0, 300, 0, "own" ) );
 		Assert.Equal( "Next season in 2 days", Msg( 1, 201, 180000 ) );
 		Assert.Equal( "Season ends in 00:05", Msg( 1, 200, 330 ) );
-	}
-
-	[Fact]
-	public void AreaTimeLimitCountsTheElapsedTimeOnce()
-	{
-		EngineHost.Reset();
-		AreaData area = new AreaData { valid_to = DateTime.Now.AddSeconds( 3600 ).ToString( "yyyy-MM-dd HH:mm:ss" ) };
-		area.Init();
-		EngineHost.RunFrame( 600f );
-		Assert.InRange( area.TimeLimit, 3590, 3600 );
 	}
 }

@@ -8,15 +8,6 @@ public class LooseBallTests
 {
 	Transform m_Ball;
 
-	static T Add<T>( GameObject obj, params object[] fields ) where T : Component
-	{
-		obj.SetActive( false );
-		T component = obj.AddComponent<T>();
-		for( int i = 0; i < fields.Length; i += 2 ) EngineHost.SetField( component, (string)fields[i], fields[i + 1] );
-		obj.SetActive( true );
-		return component;
-	}
-
 	// A battle of two courts: team 0 on -x, team 1 on +x, each team's unit 5 outside behind the other court; unit 12 holds
 	// the ball. Team 0: 01 DON_PASS, 03 curb, 04 absent, so only 00 can take a special loose ball there.
 	void Build()
@@ -30,7 +21,7 @@ public class LooseBallTests
 		root.AddComponent<BattlePhase>();
 		root.AddComponent<BattleManager>();
 		GameObject ball = new GameObject( "Ball" );
-		Add<BattleBall>( ball, "m_Model", new GameObject( "Model" ), "m_Trail", new GameObject( "Trail" ) );
+		Host.Add<BattleBall>( ball, "m_Model", Host.Make( "Model", ball ), "m_Trail", Host.Make( "Trail", ball ) );
 		BattleBall.BallCore.parent = ball.transform;
 		ball.AddComponent<BattleLoseBall>();
 		ball.AddComponent<BattleCurveHermite>();
@@ -172,7 +163,7 @@ public class LooseBallTests
 		BattleLoseBall.TeleportToCloseUnit( true );
 		Frames( 0.5f );
 		Assert.False( BattleBall.BallCore.gameObject.activeSelf );
-		Assert.False( m_Ball.FindChild( "Trail" ) != null && m_Ball.FindChild( "Trail" ).gameObject.activeSelf );
+		Assert.False( m_Ball.FindChild( "Trail" ).gameObject.activeSelf );
 		Assert.Equal( 12, BattleBall.ownershipUnitClogsNo );
 		Assert.NotNull( BattleManager.Instance.transform.FindChild( "ef_btl_ball_vanish" ) );
 		Frames( 0.2f );

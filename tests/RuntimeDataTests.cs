@@ -50,7 +50,9 @@ public class RuntimeDataTests
 		RuntimeData.AddBattleRecord( 1 );
 		RuntimeData.CurrentBattleResult = 1;
 		RuntimeData.BattleCurbOpUnitId = null;
+		RuntimeData.BattleHighScoreEventInfo[ 13 ] = 7;
 		RuntimeData.ResetBattleRuntimeData();
+		Assert.Equal( new int[ 14 ], RuntimeData.BattleHighScoreEventInfo );
 		Assert.Equal( new int[ 6 ], RuntimeData.ActivityPointList );
 		Assert.Equal( new int[ 5 ], RuntimeData.BattleRecord );
 		Assert.Equal( -1, RuntimeData.CurrentBattleResult );
@@ -66,14 +68,5 @@ public class RuntimeDataTests
 		Assert.Null( RuntimeData.dictSkillDataCache );
 		RuntimeData.ClearCacheTeamData();
 		Assert.Null( RuntimeData.dictUnitDataCache );
-	}
-
-	[Fact]
-	public void BattleHighScoreEventInfoHoldsFourteenEntriesResetPerBattle()
-	{
-		Assert.Equal( 14, RuntimeData.BattleHighScoreEventInfo.Length );
-		RuntimeData.BattleHighScoreEventInfo[ 13 ] = 7;
-		RuntimeData.ResetBattleRuntimeData();
-		Assert.Equal( new int[ 14 ], RuntimeData.BattleHighScoreEventInfo );
 	}
 }

@@ -7,7 +7,6 @@ namespace Battle
 	[Flags]
 	public enum PanelAltType
 	{
-		NONE = 0,
 		DO_NOT_PUT = 1,
 	}
 }

@@ -11,7 +11,6 @@ namespace TRAIT
 		public enum EAD
 		{
 			eAttack,
-			eDefense,
 		}
 
 		/// 特性の結果

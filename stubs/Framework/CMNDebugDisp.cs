@@ -6,7 +6,8 @@ using UnityEngine;
 public class CMNDebugDisp : ElveVia.CMNBehaviour
 {
 	/// <summary>While set, the console log fills the screen in place of the display.</summary>
-	public bool m_ConsoleWindow;
+	[SerializeField]
+	bool m_ConsoleWindow;
 
 	/// <summary>Draws the console window while it is open; true when it did.</summary>
 	protected bool DrawConsoleWindow()

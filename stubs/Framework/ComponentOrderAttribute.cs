@@ -1,10 +1,7 @@
 // Stand-in for the framework's Inspector attribute that puts the given component first in the editor.
 public class ComponentOrderAttribute : System.Attribute
 {
-	public System.Type type;
-
 	public ComponentOrderAttribute( System.Type type )
 	{
-		this.type = type;
 	}
 }

@@ -1,10 +1,7 @@
 // Stand-in for the framework's Inspector attribute that names a field in the editor.
 public class DisplayNameAttribute : System.Attribute
 {
-	public string name;
-
 	public DisplayNameAttribute( string name )
 	{
-		this.name = name;
 	}
 }

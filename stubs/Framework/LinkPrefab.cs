@@ -23,8 +23,6 @@ public class LinkPrefab : MonoBehaviour
 	[SerializeField]
 	string m_PrefabName;
 	[SerializeField]
-	GameObject m_Owner;
-	[SerializeField]
 	int m_Number;
 	[SerializeField]
 	string m_Message = "ReceiveLinkPrefab";
@@ -35,7 +33,7 @@ public class LinkPrefab : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the prefab as a child named like this link, then sends the owner (the parent unless set)
+	/// Builds the prefab as a child named like this link, then sends the parent
 	/// m_Message and CreateLinkPrefab&lt;name&gt; with it.
 	/// </summary>
 	public GameObject ForceCreate()
@@ -43,10 +41,10 @@ public class LinkPrefab : MonoBehaviour
 		GameObject obj = (GameObject)Instantiate(Resources.Load(m_PrefabName));
 		obj.name = name;
 		obj.transform.parent = transform;
-		GameObject owner = m_Owner != null ? m_Owner : transform.parent != null ? transform.parent.gameObject : null;
-		if (owner != null)
+		if (transform.parent != null)
 		{
 			SendParam param = new SendParam { gmo = obj, number = m_Number };
+			GameObject owner = transform.parent.gameObject;
 			owner.SendMessage(m_Message, param, SendMessageOptions.DontRequireReceiver);
 			owner.SendMessage("CreateLinkPrefab" + name, param, SendMessageOptions.DontRequireReceiver);
 		}

@@ -3,28 +3,13 @@ namespace ElveVia
 {
 	public abstract class ListItemGeneric<T> : CMNBehaviour
 	{
-		int m_Index;
-
 		/// <summary>The data the list last showed in this row.</summary>
 		public T ItemData { get; private set; }
 
 		public void Show(int index, T item)
 		{
-			m_Index = index;
 			ItemData = item;
 			OnItemShow(index, item);
-		}
-
-		public void Hide()
-		{
-			OnItemHide(m_Index, ItemData);
-		}
-
-		/// <summary>The row gives up its data.</summary>
-		public void Release()
-		{
-			OnItemRelease(m_Index, ItemData);
-			ItemData = default(T);
 		}
 
 		protected abstract void OnItemShow(int index, T item);

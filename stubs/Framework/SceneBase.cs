@@ -19,7 +19,7 @@ namespace ElveVia
 
 		public void UnLockInput()
 		{
-			if (m_LockCount > 0) m_LockCount--;
+			m_LockCount--;
 		}
 
 		public UnityEngine.GameObject Panel2D()

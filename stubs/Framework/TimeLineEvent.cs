@@ -3,10 +3,8 @@ using UnityEngine;
 
 public class TimeLineEvent : MonoBehaviour
 {
-	string m_PrefabPath = null;
-
 	// Where the prefabs to attach are, relative to Resources.
-	public virtual string prefabPath { get { return m_PrefabPath; } set { m_PrefabPath = value; } }
+	public virtual string prefabPath { get; set; }
 
 	// The object the attached prefabs go under.
 	public GameObject parentObj = null;

@@ -131,11 +131,6 @@ namespace UnityEngine
 			SendMessage( methodName, value, SendMessageOptions.RequireReceiver );
 		}
 
-		public void SendMessage( string methodName, SendMessageOptions options )
-		{
-			SendMessage( methodName, null, options );
-		}
-
 		// Calls the named method on every MonoBehaviour of this object.
 		public void SendMessage( string methodName, object value, SendMessageOptions options )
 		{

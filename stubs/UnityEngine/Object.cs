@@ -58,10 +58,5 @@ namespace UnityEngine
 			GameObject obj = EngineHost.Build( source.m_PrefabPath ?? source.name, false );
 			return component != null ? obj.GetComponent( component.GetType() ) : obj;
 		}
-
-		public static T Instantiate<T>( T original ) where T : Object
-		{
-			return (T)Instantiate( (Object)original );
-		}
 	}
 }

@@ -14,11 +14,5 @@ namespace UnityEngine
 			}
 			return asset;
 		}
-
-		public static T Load<T>( string path ) where T : Object
-		{
-			GameObject asset = (GameObject)Load( path );
-			return typeof( Component ).IsAssignableFrom( typeof( T ) ) ? asset.GetComponent( typeof( T ) ) as T : asset as T;
-		}
 	}
 }

@@ -24,7 +24,6 @@ public class GameServer
 	private Dictionary<int, Room> m_Rooms = new Dictionary<int, Room>();
 	private int m_NextBattleId = 1;
 	private int m_TutorialStep;
-	private object m_Lock = new object();
 
 	public int Port { get; private set; }
 
@@ -68,7 +67,8 @@ public class GameServer
 			HttpListenerContext context;
 			try { context = await m_Listener.GetContextAsync(); }
 			catch (Exception) { return; }	// stopped
-			Answer(context);
+			try { Answer(context); }
+			catch (ObjectDisposedException) {}	// the listener answered it already (411: a POST without a length)
 		}
 	}
 
@@ -89,8 +89,7 @@ public class GameServer
 			try
 			{
 				Dictionary<string, object> request = MessagePackSerializer.Deserialize<Dictionary<string, object>>(body.ToArray(), ContractlessStandardResolver.Options);
-				Dictionary<string, object> response;
-				lock (m_Lock) response = handler(request);
+				Dictionary<string, object> response = handler(request);
 				answer = MessagePackSerializer.Serialize(response, ContractlessStandardResolver.Options);
 			}
 			catch (Exception)
