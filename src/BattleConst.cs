@@ -9,22 +9,22 @@ public static class BattleConst
 	public const int OFFENSE_TEAM = 0;
 	public const int DEFENSE_TEAM = 1;
 
-	static BattleConstValueData s_Value = new BattleConstValueData();
+	static BattleConstValueData m_Value = new BattleConstValueData();
 
 	public static void SetConstValue(BattleConstValueData value)
 	{
-		s_Value = value;
+		m_Value = value;
 	}
 
 	/// 操作の制限時間(秒)
 	public static float INPUT_LIMIT_TIME
 	{
-		get { return s_Value.input_limit_time; }
+		get { return m_Value.input_limit_time; }
 	}
 
 	/// 決着ターン数
 	public static int GAME_SETTLEMENT_TURN
 	{
-		get { return s_Value.turn_max; }
+		get { return m_Value.turn_max; }
 	}
 }

@@ -9,17 +9,17 @@ public static class BattleData
 	public static bool multiPlay;
 	public static bool enableContinue;
 
-	static List<BattleComment> s_CommentList = new List<BattleComment>();
+	static List<BattleComment> m_CommentList = new List<BattleComment>();
 
 	public static void SetBattleCommentList(List<BattleComment> list)
 	{
-		s_CommentList = list ?? new List<BattleComment>();
+		m_CommentList = list ?? new List<BattleComment>();
 	}
 
 	/// <summary>The comments of that item; a unit without any has empty ones.</summary>
 	public static BattleComment GetBattleComment(int itemId)
 	{
-		BattleComment comment = s_CommentList.Find(c => c.item_id == itemId);
+		BattleComment comment = m_CommentList.Find(c => c.item_id == itemId);
 		return comment ?? new BattleComment { item_id = itemId, battle_start_comment = string.Empty, battle_win_comment = string.Empty };
 	}
 }

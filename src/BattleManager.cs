@@ -215,11 +215,6 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 	/// @name 特性
 	//====================================
 
-	public static TRAIT.TraitControl traitControl
-	{
-		get { return Instance.m_TraitControl; }
-	}
-
 	/// <summary>The sum of the first parameters of the unit's enabled traits whose job is that result (the traits carry no side, so ead does not narrow it).</summary>
 	public static int GetTraitResultParam(BattleUnit unit, TRAIT.TraitControl.EAD ead, TRAIT.TraitControl.EResult result, bool isCheck)
 	{

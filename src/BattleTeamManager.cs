@@ -41,12 +41,6 @@ public class BattleTeamManager : ElveVia.CMNBehaviour<BattleTeamManager>
 		return Instance.m_FsValue[teamKey];
 	}
 
-	/// <summary>Seals the team's cosmo up to that turn (a trait's doing).</summary>
-	public static void SetCosmoSeal(int teamKey, int untilTurnNum)
-	{
-		Instance.m_CosmoSealTurn[teamKey] = untilTurnNum;
-	}
-
 	public static void UpdateCosmoSeal(int turnNum)
 	{
 		for (int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++)

@@ -5,18 +5,18 @@ public static class BattleTime
 {
 	public const int FRAME_RATE = 60;
 
-	static double s_Time;
-	static int s_Frame;
+	static double m_Time;
+	static int m_Frame;
 
 	public static int currentBattleFrame
 	{
-		get { return s_Frame; }
+		get { return m_Frame; }
 	}
 
 	/// The frames passed, with the fraction of the frame under way.
 	public static float currentBattleFrameSec
 	{
-		get { return (float)(s_Time * FRAME_RATE); }
+		get { return (float)(m_Time * FRAME_RATE); }
 	}
 
 	/// Seconds of one frame.
@@ -28,7 +28,7 @@ public static class BattleTime
 	/// 経過秒(フレーム単位)
 	public static float currentBattleTime
 	{
-		get { return (float)s_Frame / FRAME_RATE; }
+		get { return (float)m_Frame / FRAME_RATE; }
 	}
 
 	/// Game speed of the battle.
@@ -36,14 +36,14 @@ public static class BattleTime
 
 	public static void Reset()
 	{
-		s_Time = 0;
-		s_Frame = 0;
+		m_Time = 0;
+		m_Frame = 0;
 		timeScale = 1f;
 	}
 
 	public static void Advance(float deltaTime)
 	{
-		s_Time += deltaTime;
-		s_Frame = (int)(s_Time * FRAME_RATE + 1e-3);
+		m_Time += deltaTime;
+		m_Frame = (int)(m_Time * FRAME_RATE + 1e-3);
 	}
 }

@@ -3,15 +3,10 @@
 /// </summary>
 public static class LobiManager
 {
-	static bool s_Recording;
-
-	public static bool isRecording
-	{
-		get { return s_Recording; }
-	}
+	static bool m_Recording;
 
 	public static void RecStart()
 	{
-		s_Recording = true;
+		m_Recording = true;
 	}
 }

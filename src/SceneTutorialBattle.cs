@@ -6,6 +6,6 @@ public class SceneTutorialBattle
 	/// The tutorial's progress steps sent to the server.
 	public enum TutorialProcessStep
 	{
-		END,
+		END = 2,
 	}
 }

@@ -6,22 +6,22 @@ using UnityEngine;
 /// </summary>
 public static class WidgetEngine
 {
-	static List<MonoBehaviour> s_Widgets = new List<MonoBehaviour>();
+	static List<MonoBehaviour> m_Widgets = new List<MonoBehaviour>();
 
 	public static void AddWidget( MonoBehaviour widget )
 	{
-		if ( !s_Widgets.Contains( widget ) )s_Widgets.Add( widget );
+		if ( !m_Widgets.Contains( widget ) )m_Widgets.Add( widget );
 	}
 
 	public static void RemoveWidget( MonoBehaviour widget )
 	{
-		s_Widgets.Remove( widget );
+		m_Widgets.Remove( widget );
 	}
 
 	/// <summary>The registered widget of that type, or null when none is on screen.</summary>
 	public static T GetWidget<T>() where T : class
 	{
-		foreach ( MonoBehaviour widget in s_Widgets )
+		foreach ( MonoBehaviour widget in m_Widgets )
 		{
 			// a widget whose object is gone no longer counts
 			T found = widget as T;

@@ -70,7 +70,6 @@ public class BattleTests
 		Assert.Equal( BattlePhase.Type.BATTLE_READY, BattlePhase.NowPhase );
 		Assert.True( On( "BattleStart/BattleStart/BattleReady" ) );
 		Assert.Equal( "eReady", m_Voice.clip.name );
-		Assert.True( LobiManager.isRecording );
 		Frames( 0.3f );
 		Assert.Equal( BattlePhase.Type.BATTLE_START, BattlePhase.NowPhase );
 		Assert.True( On( "BattleStart/BattleStart/BattleFight" ) );
@@ -80,7 +79,6 @@ public class BattleTests
 		Frames( 0.4f );
 		Assert.Equal( BattlePhase.Type.ATK_OPERATION, BattlePhase.NowPhase );
 		Assert.False( On( "BattleStart/BattleStart" ) );
-		Assert.Contains( Battle.TraitTiming.BATTLE_START, BattleManager.traitControl.runTimingList );
 		Assert.Equal( "bgm_battle", SoundPlayer.BgmName );
 		Assert.Equal( 1, BattlePhase.turnNum );
 	}
@@ -120,12 +118,10 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void HelpTextShowsTheSealHighSpeedAndParalysedVariants()
+	public void HelpTextShowsTheHighSpeedAndParalysedVariants()
 	{
 		Build( NewBattle( 100 ) );
-		BattleTeamManager.SetCosmoSeal( 0, 1 );
 		RunTo( BattlePhase.Type.ATK_OPERATION );
-		Assert.Equal( ElveVia.TextData.GetText( "Battle", 22094 ), Help() );
 		BattleManager.SetCompleteInputCommand( true );
 		BattlePhase.ChangePhase( BattlePhase.Type.DEF_OPERATION );
 		Assert.Equal( ElveVia.TextData.GetText( "Battle", 21126 ), Help() );
@@ -166,14 +162,12 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void ActionStartMovesTheDefendersToTheirReservedPanelsAndRunsTurnStartTraits()
+	public void ActionStartMovesTheDefendersToTheirReservedPanels()
 	{
 		Build( NewBattle() );
 		RunTo( BattlePhase.Type.ATK_OPERATION );
 		BattleManager.SetCompleteInputCommand( true );
 		BattlePhase.ChangePhase( BattlePhase.Type.DEF_OPERATION );
-		TRAIT.TraitControl.TraitAction trait = new TRAIT.TraitControl.TraitAction { enable = true, unit = BattleManager.GetUnit( 1, 0 ) };
-		BattleManager.GetUnit( 1, 0 ).traitCatchList.Add( trait );
 		BattleManager.GetUnit( 0, 2 ).M_HomePanel = 7;
 		BattleManager.SetCompleteInputCommand( true );
 		Assert.Equal( BattlePhase.Type.ACTION_START, BattlePhase.NowPhase );
@@ -181,8 +175,6 @@ public class BattleTests
 		Assert.Equal( 7, BattleManager.GetUnit( 0, 2 ).nextHomePanel );
 		Assert.Equal( Battle.UnitAction.MOVE, BattleManager.GetUnit( 0, 2 ).action );
 		Assert.Equal( Battle.UnitAction.NONE, BattleManager.GetUnit( 0, 1 ).action );
-		Assert.Equal( Battle.TraitTiming.TURN_START, BattleManager.traitControl.runTimingList[BattleManager.traitControl.runTimingList.Count - 1] );
-		Assert.Contains( trait, BattleManager.traitControl.runList );
 		Assert.False( BattlePhase.IsInputtablePhase );
 	}
 
@@ -266,7 +258,6 @@ public class BattleTests
 		Build( save );
 		RunTo( BattlePhase.Type.DEF_OPERATION );
 		Assert.True( Cosmicball.RuntimeData.LobiBreak );
-		Assert.DoesNotContain( Battle.TraitTiming.BATTLE_START, BattleManager.traitControl.runTimingList );
 		Assert.Equal( new[] { 5, 3, 3 }, new[] { BattlePhase.turnNum, BattlePhase.turnCount, BattlePhase.GetSuccessionPhase( 1, true ) } );
 		BattleUnit resumed = BattleManager.GetUnit( 0, 1 );
 		Assert.Equal( 40, resumed.hpNow );

@@ -114,7 +114,7 @@ public class DebugDispTests : IDisposable
 			Click("TutorialClear");
 			for (int i = 0; i < 400 && !GUI.DrawnTexts.Contains(prompt); i++) { Thread.Sleep(10); EngineHost.RunFrame(0.5f); }
 			Assert.DoesNotContain("TutorialClear", GUI.DrawnTexts);
-			Assert.Contains("tutorial/set_progress {\"step\":" + (int)SceneTutorialBattle.TutorialProcessStep.END + "}", log.ToString());
+			Assert.Contains("tutorial/set_progress {\"step\":2}", log.ToString());
 			Click(prompt);
 			Assert.True(EngineHost.HasQuit);
 		}

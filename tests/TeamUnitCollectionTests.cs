@@ -86,7 +86,6 @@ public class TeamUnitCollectionTests
 		t2.training_complete_sec = 100;
 		Dictionary<int, TeamData> dictTeam = null;
 		C.ConvertTeamDictionary( ref dictTeam, new[] { t1, t2 }, dictUnit );
-		t2.get_time = now;
 		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 2 ) } );
 		Assert.Equal( new[] { S.MoenyMatchNow, S.TrainingNow }, new[] { u1.team_status, u2.team_status } );
 

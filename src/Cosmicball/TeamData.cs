@@ -42,6 +42,7 @@ namespace Cosmicball
 		public void Init()
 		{
 			unitArray = new UnitData[ SLOT_NUM ];
+			get_time = DWLib.CMNUtil.nowTime;
 			if ( formations == null )formations = new FormationData[ SLOT_NUM ];
 			for ( int i = 0; i < SLOT_NUM; i++ )
 			{

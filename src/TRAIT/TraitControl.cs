@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace TRAIT
 {
 	/// <summary>
-	/// Trait handling of a battle: a check gathers the units' live trait actions for a timing, a run carries them out.
+	/// Trait handling of a battle: a check gathers the units' live trait actions for a timing, a run takes them.
 	/// </summary>
 	public class TraitControl
 	{
@@ -37,10 +37,6 @@ namespace TRAIT
 
 		Dictionary<Battle.TraitTiming, List<TraitAction>> m_CheckList = new Dictionary<Battle.TraitTiming, List<TraitAction>>();
 
-		/// <summary>The timings run so far and the actions run, in order.</summary>
-		public List<Battle.TraitTiming> runTimingList = new List<Battle.TraitTiming>();
-		public List<TraitAction> runList = new List<TraitAction>();
-
 		/// <summary>Gathers the enabled trait actions of the units on the field (team 1's left out with enemyOff) for the timing.</summary>
 		public void Check(Battle.TraitTiming timing, bool enemyOff)
 		{
@@ -57,14 +53,10 @@ namespace TRAIT
 			m_CheckList[timing] = list;
 		}
 
-		/// <summary>Runs what the last check of the timing gathered.</summary>
+		/// <summary>Takes the list the last check of the timing gathered; what a trait does is not in these files.</summary>
 		public void Run(Battle.TraitTiming timing)
 		{
-			List<TraitAction> list;
-			runTimingList.Add(timing);
-			if (!m_CheckList.TryGetValue(timing, out list)) return;
 			m_CheckList.Remove(timing);
-			runList.AddRange(list);
 		}
 
 		/// <summary>Every trait counts the phase, and the turn when a side changed.</summary>
