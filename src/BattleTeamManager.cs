@@ -8,8 +8,6 @@ public class BattleTeamManager : ElveVia.CMNBehaviour<BattleTeamManager>
 	int[] m_Score = new int[BattleConst.TEAM_NUM];
 	int[] m_Cosmo = new int[BattleConst.TEAM_NUM];
 	int[] m_FsValue = new int[BattleConst.TEAM_NUM];
-	int[] m_CosmoSealTurn = new int[BattleConst.TEAM_NUM];
-	bool[] m_CosmoSeal = new bool[BattleConst.TEAM_NUM];
 
 	/// <summary>The FS gauges start at the first or last attacker's value.</summary>
 	public static void Setup(BattleConstValueData value, int firstAttackTeamKey)
@@ -41,16 +39,13 @@ public class BattleTeamManager : ElveVia.CMNBehaviour<BattleTeamManager>
 		return Instance.m_FsValue[teamKey];
 	}
 
+	/// <summary>A team's cosmo is sealed by a trait, and what a trait does is not in these files: no team is sealed.</summary>
 	public static void UpdateCosmoSeal(int turnNum)
 	{
-		for (int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++)
-		{
-			Instance.m_CosmoSeal[teamKey] = turnNum <= Instance.m_CosmoSealTurn[teamKey];
-		}
 	}
 
 	public static bool IsCosmoSeal(int teamKey)
 	{
-		return Instance.m_CosmoSeal[teamKey];
+		return false;
 	}
 }

@@ -1,12 +1,9 @@
 /// <summary>
-/// Play recording (Lobi REC).
+/// Play recording (Lobi REC). The recording service is not in these files.
 /// </summary>
 public static class LobiManager
 {
-	static bool m_Recording;
-
 	public static void RecStart()
 	{
-		m_Recording = true;
 	}
 }
