@@ -38,7 +38,7 @@ public static class GachaCase
 		Console.WriteLine( "StartCameraFade(open)" );
 		movie.StartCameraFade( "open" );
 		Print( "now", camera, aimCamera, target );
-		for( int i = 0; i < 6; i++ )
+		for( int i = 0; i < 9; i++ )
 		{
 			EngineHost.RunFrame( 0.1f );
 			Print( "frame", camera, aimCamera, target );

@@ -1310,9 +1310,10 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			Instance.m_BattleDefenseTurn.SetData( BattlePhase.turnCount, BattleConst.GAME_SETTLEMENT_TURN );
 			Instance.m_BattleDefenseTurn.gameObject.SetActive(true);
 			break;
-		// Extra turns have no cut-in object, so only the normal cut-ins are shown and then hidden
-		// after 2 seconds.
+		// An extra defense turn has no cut-in object; the others are hidden after 2 seconds.
 		case TurnStartCunInType.EXTRA_ATTACK:
+			Instance.m_BattleExtraAttackTurn.SetData( BattlePhase.turnCount, BattleConst.GAME_SETTLEMENT_TURN );
+			Instance.m_BattleExtraAttackTurn.gameObject.SetActive(true);
 			break;
 		case TurnStartCunInType.EXTRA_DEFENSE:
 			break;
@@ -1329,6 +1330,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			Instance.m_BattleDefenseTurn.gameObject.SetActive(false);
 			break;
 		case TurnStartCunInType.EXTRA_ATTACK:
+			Instance.m_BattleExtraAttackTurn.gameObject.SetActive(false);
 			break;
 		}
 	}

@@ -119,8 +119,8 @@ public class RequestData_ClubHouseMultiTeamSetupFormation : RequestData_Base
             return;
         }
 
-        // The array is sized to the whole dictionary before filtering. Any team skipped below
-        // leaves a null slot at the end of the array.
+        // The array is sized to the whole dictionary before filtering and cut to the stored
+        // entries after it.
         setupList = new SetupData[dictTeam.Count];
         int index = 0;
         // Entries are filled in the dictionary's enumeration order, not in order of team id.
@@ -131,10 +131,11 @@ public class RequestData_ClubHouseMultiTeamSetupFormation : RequestData_Base
             }
 
             // index advances only on a stored entry, so filled slots always come first. For
-            // example, 3 teams with 1 skipped gives [setup, setup, null].
+            // example, 3 teams with 1 skipped gives [setup, setup].
             setupList[index] = new SetupData(team);
             index++;
         }
+        Array.Resize(ref setupList, index);
     }
 
     /// <summary> 各パネルの情報 </summary>

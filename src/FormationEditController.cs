@@ -253,6 +253,8 @@ public class FormationEditController : AppWindowBase
 	private void OnEndCount()
 	{
 		// 時間切れだったら決定を動かす
+		// A decide hides its button, so the time limit running out afterwards sends nothing again.
+		if (m_ObjBtnDecide != null && !m_ObjBtnDecide.activeSelf) return;
 		OnClickButtonDecide();
 	}
 

@@ -138,6 +138,7 @@ public class GachaMovie : CMNBehaviour
 		//カメラのアニメーションが設定されていない場合は処理をスキップ
 		if(m_AnimCamera == null)
         {
+			m_IsAnimChange = false;
 			yield break;
         }
 
@@ -230,10 +231,10 @@ public class GachaMovie : CMNBehaviour
 							m_AnimCamera.Stop(state.name);
 						}
 					}
-
-					//フレーム計算用
-					tm += ( 1f / m_Frame );
 				}
+
+				//フレーム計算用
+				tm += ( 1f / m_Frame );
 
 				//アニメーションが終了した場合はループを終了
 				if( m_AnimChange == false )

@@ -86,6 +86,10 @@ public class FormationTests : IDisposable
 		Assert.Equal(1, m_Next);
 		Assert.Equal(1, RuntimeData.CurrentBattleId);
 		Assert.Contains("singlemode/create_room {\"event_id\":0,\"select_stage_id\":3,\"select_team_no\":1,\"unit_formation\":[106,102,101,103,104,105]", m_Log.ToString());
+		// the time limit passing after a decide sends no second room
+		Host.Run(30f);
+		Assert.Equal(1, m_Next);
+		Assert.Single(m_Log.ToString().Split("create_room {"), s => s.StartsWith("\"event_id"));
 	}
 
 	[Fact]

@@ -54,6 +54,12 @@ public class GachaMovieTests
 		m_Movie.StartCamera( "rare" );
 		Assert.False( m_Camera.IsPlaying( "rarecamera" ) );
 		Assert.False( m_Target.IsPlaying( "rareAimTarget" ) );
+
+		// without a camera animation the fade ends at once
+		EngineHost.SetField( m_Movie, "m_AnimCamera", null );
+		m_Movie.StartCameraFade( "idle" );
+		m_Movie.StartCamera( "rare" );
+		Assert.True( m_Target.IsPlaying( "rareAimTarget" ) );
 	}
 
 	[Fact]
@@ -62,15 +68,13 @@ public class GachaMovieTests
 		m_Movie.StartCamera( "idle" );
 		m_Movie.StartCameraFade( "open" );
 		Assert.True( m_Target.IsPlaying( "openAimTarget" ) );
-		EngineHost.RunFrame( 0.1f );
-		EngineHost.RunFrame( 0.1f );
+		for( int i = 0; i < 4; i++ ) EngineHost.RunFrame( 0.1f );
 		Assert.Equal( 2, m_Camera["idlecamera"].layer );
 		Assert.Equal( 0.7f, m_Camera["idlecamera"].weight, 3 );
 		Assert.Equal( 1, m_Camera["opencamera"].layer );
 		Assert.True( m_Camera["opencamera"].weight < 0.7f );
 
-		EngineHost.RunFrame( 0.1f );
-		EngineHost.RunFrame( 0.1f );
+		for( int i = 0; i < 4; i++ ) EngineHost.RunFrame( 0.1f );
 		Assert.False( m_Camera.IsPlaying( "idlecamera" ) );
 		Assert.Equal( 1f, m_Camera["opencamera"].weight );
 		m_Movie.StartCamera( "rare" );

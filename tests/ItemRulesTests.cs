@@ -21,8 +21,8 @@ public class ItemRulesTests
 		UnitData copy = new UnitData { item_id = 50, job = 2, add_hp = 10, exp_fusion_add = 50, reinforce_cost = 200, slotArray = new[] { Slot( 2, 9, 3 ) } };
 		UnitReinforceInformation info = new UnitReinforceInformation();
 		info.SetData( Src(), Growth(), 150, new List<UnitData> { mat, copy } );
-		// exp 80 * 150% + 50 = 170 reaches level 2, the cap; stats are level 2's plus the clamped adds
-		Assert.Equal( new[] { 170, 2, 100, 0, 300, 220, 25 }, new[] { info.exp, info.level, info.exp_from, info.exp_next, info.requireMoney, info.hp, info.str } );
+		// exp 80 * 150% + 50 = 170 reaches level 2, the cap, and is kept at its start; stats are level 2's plus the clamped adds
+		Assert.Equal( new[] { 100, 2, 100, 0, 300, 220, 25 }, new[] { info.exp, info.level, info.exp_from, info.exp_next, info.requireMoney, info.hp, info.str } );
 		Assert.True( info.is_over_hp && info.is_over_str && info.is_over_exp && info.is_over_unique_skill );
 		Assert.Equal( "MAX", info.unique_skill_lv_string );
 		Assert.True( info.CheckAddUnit( new UnitData { is_material = true, vit_fusion_add = 1 } ) );
@@ -35,6 +35,11 @@ public class ItemRulesTests
 		UnitReinforceInformation info = new UnitReinforceInformation();
 		info.SetData( Src(), Growth(), 100, new List<UnitData> { new UnitData { exp_fusion_add = 400 } } );
 		Assert.Equal( new[] { 2, 100 }, new[] { info.level, info.exp } );
+		// reused for a unit without a unique skill: a skill material has nothing to raise
+		UnitData plain = Src();
+		plain.slotArray = new SkillSlotData[ 0 ];
+		info.SetData( plain, Growth(), 100, null );
+		Assert.False( info.CheckAddUnit( new UnitData { is_material = true, slotArray = new[] { Slot( 2, 9 ) } } ) );
 		UnitData src = Src();
 		var dictUnit = new Dictionary<int, UnitData> { { 1, src }, { 2, new UnitData { team_id = 1, exp_fusion_add = 5 } }, { 3, new UnitData { protect = true, exp_fusion_add = 5 } } };
 		Assert.False( TeamUnitCollectionConverter.IsReinforceEnableUnit( src, dictUnit ) );

@@ -96,11 +96,13 @@ public class TeamUnitCollectionTests
 		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 5 ) } );
 		Assert.Equal( new[] { S.MoenyMatchEnd, S.TrainingEnd }, new[] { u1.team_status, u2.team_status } );
 
-		// an empty array clears the match; training wins over a match
+		// an empty array clears the match; training wins over a match; a match moved on leaves its old team
 		C.AttacheMoneyMatchArrayToTeam( dictTeam, new MoneyMatchData[ 0 ] );
 		Assert.Equal( S.Normal, u1.team_status );
+		C.AttachMoneyMatchInfoToTeam( dictTeam, new MoneyMatchTeamInfo( Match( 1, 0 ) ) );
+		Assert.Equal( S.MoenyMatchNow, u1.team_status );
 		C.AttachMoneyMatchInfoToTeam( dictTeam, new MoneyMatchTeamInfo( Match( 2, 0 ) ) );
-		Assert.Equal( S.TrainingEnd, u2.team_status );
+		Assert.Equal( new[] { S.Normal, S.TrainingEnd }, new[] { u1.team_status, u2.team_status } );
 
 		// condition is due after condition_next_sec, fresh again after the server's update
 		u1.condition_next_sec = 60;
@@ -129,6 +131,10 @@ public class TeamUnitCollectionTests
 		C.ReplaceHelperUnit( dictTeam, dictUnit, helper );
 		Assert.True( t1.unitArray[ 1 ] == helper && RuntimeData.HelperUnit == helper && helper.IsHelper );
 
+		// each team keeps its leader
+		C.SetUnitTeam( dictUnit, dictTeam );
+		Assert.True( u1.is_team_leader && u2.is_team_leader && !helper.is_team_leader );
+
 		// the edited team is applied last: a unit moved there belongs to it
 		t2.SetUnit( u1, 1, 0 );
 		C.SetUnitTeam( dictUnit, dictTeam, t2 );
@@ -140,7 +146,9 @@ public class TeamUnitCollectionTests
 	{
 		UnitData b = new UnitData { item_id = 1, job = 1, race = 1 };
 		List<UnitSpecialMixCombi> combis = null;
-		C.ConvertSpecialMixCombi( ref combis, new[] { new UnitSpecialMixCombi { base_id = 1, material_id = 2 } } );
+		C.ConvertSpecialMixCombi( ref combis, new[] { null, new UnitSpecialMixCombi { base_id = 1, material_id = 2, result_id = 3 } } );
+		C.SetSpecialMixCombi( combis, 1, 2, 3 );
+		Assert.Equal( 1, combis[ 1 ].try_num );
 		string Forecast( int item, int job, int race ) => C.GetUnitMixForecastString( combis, b, new UnitData { item_id = item, job = job, race = race } );
 		Assert.Equal( "Known special mix", Forecast( 2, 2, 2 ) );
 		Assert.Equal( "Same job and race: Striker {icon_job_striker} Human {icon_race_human}", Forecast( 3, 1, 1 ) );
@@ -195,7 +203,7 @@ public class TeamUnitCollectionTests
 		t2.formations = null;
 		var multi = new RequestData_ClubHouseMultiTeamSetupFormation( new Dictionary<int, TeamData> { { 1, t1 }, { 2, t2 } } );
 		t1.formations[ 1 ].unit_id = 99;
-		Assert.Null( multi.setupList[ 1 ] );
+		Assert.Single( multi.setupList );
 		Assert.Equal( new[] { 1, 6, 12 }, new[] { multi.setupList[ 0 ].team_no, multi.setupList[ 0 ].formations[ 1 ].unit_id, multi.setupList[ 0 ].formations[ 1 ].position_no } );
 		var color = new RequestData_ClubHouseEditColor( new Color32( 10, 20, 30, 40 ) );
 		Assert.Equal( new[] { 10, 20, 30 }, new[] { color.red, color.green, color.blue } );

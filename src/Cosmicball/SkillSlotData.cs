@@ -43,11 +43,10 @@ namespace Cosmicball
         
         public static int SortByType (SkillSlotData p1, SkillSlotData p2)
         {
-            // Null entries sort to the end. If both are null, 1 is returned, which is not
-            // symmetric.
+            // Null entries sort to the end; two nulls are equal.
             if ( p1 == null)
             {
-                return 1;
+                return p2 == null ? 0 : 1;
             }
             if (p2 == null)
             {

@@ -342,6 +342,7 @@ namespace Cosmicball
 			
 			foreach ( UnitSpecialMixCombi combi in listCombi )
 			{
+				if ( combi == null )continue;
 				if ( combi.base_id == base_item_id
 				 &&  combi.material_id == material_item_id
 				 &&  combi.result_id == result_item_id )
@@ -723,8 +724,8 @@ namespace Cosmicball
 		//お金稼ぎ情報を各チームにセットする。
 		public static void AttachMoneyMatchInfoToTeam(Dictionary<int,TeamData> dictTeam, MoneyMatchTeamInfo matchInfo )
 		{
-			// Every team's earning-match info is cleared first, so a null or stage-less matchInfo
-			// leaves no team in a match.
+			// Every team's earning-match info is cleared first, and its units' status with it, so
+			// a null or stage-less matchInfo leaves no team in a match.
 			if ( dictTeam== null )return;
 
 			foreach ( TeamData teamData in dictTeam.Values )
@@ -732,6 +733,7 @@ namespace Cosmicball
 				if ( teamData != null )
 				{
 					teamData.moneyMatchInfo = null;
+					SetTeamStatusToUnit( teamData );
 				}
 			}
 
@@ -750,8 +752,6 @@ namespace Cosmicball
 			if ( team == null )return;
 
 			team.moneyMatchInfo = matchInfo;
-			// Only the team that gained the match is refreshed, so units of a team whose match was
-			// just cleared keep their old status until SetAllTeamStatusToUnit runs.
 			SetTeamStatusToUnit( team );
 		}
 		
@@ -869,9 +869,9 @@ namespace Cosmicball
 					if ( teamData.unitArray[ i ] != null )
 					{
 						teamData.unitArray[ i ].team_id = teamData.team_id;
-						// Leader flags are cleared for the other teams but left untouched for
-						// units of the edited team.
-						teamData.unitArray[ i ].is_team_leader = false;
+						// Slot 0 leads, as in ConvertTeamDictionary; flags of the edited team's
+						// units are left untouched.
+						teamData.unitArray[ i ].is_team_leader = i == 0;
 					}
 				}
 			}

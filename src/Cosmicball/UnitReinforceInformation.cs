@@ -282,9 +282,11 @@ namespace Cosmicball
             add_agi = srcUnit.add_agi;
             add_dex = srcUnit.add_dex;
 
-            // The unique skill id is reset here, but the level and max are set only when a skill
-            // exists. Without one, they keep their earlier values.
+            // The unique skill id, level and max are reset here and set again only when a skill
+            // exists.
             m_uniqueSkillId = 0;
+            unique_skill_lv = 0;
+            unique_skill_lv_max = 0;
             SkillSlotData uniqueSkillSlot = srcUnit.GetUniquePassiveSkillSlot();
             if (uniqueSkillSlot != null && uniqueSkillSlot.skill != null)
             {
@@ -461,9 +463,9 @@ namespace Cosmicball
                 return;
             }
 
-            // Levels past the cap are pulled back and exp is reset to the cap's start. A table
-            // level equal to the cap keeps the full exp.
-            if (table.level > level_max)
+            // Levels at or past the cap are pulled back and exp is reset to the cap's start, as
+            // ParamMaxValidate counts exp past it as wasted.
+            if (table.level >= level_max)
             {
                 table = srcGrowth.GetLevelDataFromLevel(level_max);
                 if (table == null)
