@@ -89,7 +89,7 @@ public class FormationTests : IDisposable
 		// the time limit passing after a decide sends no second room
 		Host.Run(30f);
 		Assert.Equal(1, m_Next);
-		Assert.Single(m_Log.ToString().Split("create_room {"), s => s.StartsWith("\"event_id"));
+		Assert.Equal(1, m_Log.ToString().Split("create_room {").Length - 1);
 	}
 
 	[Fact]
