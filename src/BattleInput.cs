@@ -53,7 +53,7 @@ public class BattleInput : ElveVia.CMNBehaviour<BattleInput>
 		Instance.m_MoveLineList.Clear();
 	}
 
-	public static void RockOnClear()
+	public static void LockOnClear()
 	{
 		BattleBallSequence.SetLockOnPanelNo(0);
 	}

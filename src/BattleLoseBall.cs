@@ -32,8 +32,8 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 	// ボールが落ちてから接地するまでの時間を計算
 	float contactToPanelTime;
 
-	Vector3 m_RecieveStartTeamKey;
-	Vector3 m_RecieveStartPanelNo;
+	Vector3 m_ReceiveStartTeamKey;
+	Vector3 m_ReceiveStartPanelNo;
 
 	/************************************************/
 	/*	BattleLoseBall.					        */
@@ -102,7 +102,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 			if (0 <= Instance.m_TeleportBallOwnerId) {
 				BattleDebug.LogError("Instance.m_TeleportBallOwnerId: " + Instance.m_TeleportBallOwnerId);
 			}
-			Instance.m_TeleportBallOwnerId = Instance.GetTereportBallTargetUnitClogsId(_type);
+			Instance.m_TeleportBallOwnerId = Instance.GetTeleportBallTargetUnitClogsId(_type);
 		}
 
 		// Flight time until the ball falls back to its start height: the vertical part y*t +
@@ -122,7 +122,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 		return true;
 	}
 
-	private int GetTereportBallTargetUnitClogsId(LoseBallType _type, bool loopCheckEnable = true)
+	private int GetTeleportBallTargetUnitClogsId(LoseBallType _type, bool loopCheckEnable = true)
 	{
 		if (BattleData.isTutorial == true) {
 			return TutorialBattle.LoseBallGetUnitClogsNo(BattlePhase.turnNum);
@@ -179,7 +179,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 		BattleUnit[] unitList = BattleManager.GetUnitList(teamKeySelect);
 
 		// Each team always has six slots; indexes 0 to 5 match the ones digit of the clogs number.
-		for (int n=0; n<6; n++) {
+		for (int n=0; n<BattleConst.MEMBER_NUM; n++) {
 			// おねんね中は対象外
 			if (unitList[n].removed == true) continue;
 			// 攻撃におけるルーズボールは現在ボールを受け取っているユニットを対象外
@@ -199,7 +199,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 			if (infieldOnlyFlg == true) {
 				if ((unitList[n].infield == true) || 
 					(unitList[n].IsStatus(Battle.Status.Type.DEATH_WARRANT) == true) || 
-					(unitList[n].statusLimitTurnList[8] == 1)) {
+					(unitList[n].statusLimitTurnList[(int)Battle.Status.Type.DEATH_WARRANT] == 1)) {
 					continue;
 				}
 			}
@@ -214,7 +214,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 		// Fallback when the strict filters leave no one: any outfield unit that is not removed and
 		// has no curb type.
 		if (availableUnitList.Count == 0) {
-			for (int n=0; n<6; n++) {
+			for (int n=0; n<BattleConst.MEMBER_NUM; n++) {
 				// おねんね中は対象外
 				if (unitList[n].removed == true) continue;
 
@@ -231,10 +231,10 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 			// retry, so that one ends in -1.
 			if (availableUnitList.Count == 0) {
 				if (_type != LoseBallType.LOOP_CHECK) {
-					return GetTereportBallTargetUnitClogsId(LoseBallType.LOOP_CHECK, loopCheckEnable);
+					return GetTeleportBallTargetUnitClogsId(LoseBallType.LOOP_CHECK, loopCheckEnable);
 				}
 				else if (loopCheckEnable == true) {
-					return GetTereportBallTargetUnitClogsId(LoseBallType.EMPTY_SHOT_NR, false);
+					return GetTeleportBallTargetUnitClogsId(LoseBallType.EMPTY_SHOT_NR, false);
 				}
 				else {
 					BattleDebug.Log("ルーズボールを受け取るユニット候補が一人も居ません.");
@@ -345,7 +345,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 		// Candidates are the six units on the team opposite the landing panel, plus the current
 		// owner in slot 6.
 		int[] teamWithinBallOwner = new int[7];
-		for (int n=0; n<6; ++n) {
+		for (int n=0; n<BattleConst.MEMBER_NUM; ++n) {
 			teamWithinBallOwner[n] = (1 - nextTeamKey) * 10 + n;
 		}
 		teamWithinBallOwner[6] = BattleBall.ownershipUnitClogsNo;
@@ -360,8 +360,7 @@ public class BattleLoseBall : CMNBehaviour<BattleLoseBall> {
 	/// <param name="_type"></param>
 	public void HitLoseBallSpin(LoseBallType _type)
 	{
-		Vector3 spinPos = Vector3.zero;
-		StartCoroutine(Instance.HitLoseBallSpin(spinPos, _type));
+		StartCoroutine(Instance.HitLoseBallSpin(Vector3.zero, _type));
 	}
 	private System.Collections.IEnumerator HitLoseBallSpin(Vector3 ballSpinPos, LoseBallType _type)
 	{

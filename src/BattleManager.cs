@@ -206,7 +206,7 @@ public class BattleManager : ElveVia.CMNBehaviour<BattleManager>
 	}
 
 	/// <summary>Opens the continue screen.</summary>
-	public static void StartContinueProccess()
+	public static void StartContinueProcess()
 	{
 		Instance.m_ContinueDialog.SafeActive(true);
 	}

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 {
 	/// ターン開始カットイン種類
-	enum TurnStartCunInType
+	enum TurnStartCutInType
 	{
 		NORMAL_ATTACK,
 		EXTRA_ATTACK,
@@ -136,9 +136,9 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 	/// カウントダウン開始秒
 	float m_RestCountDown;
 	/// カウントダウン開始秒
-	float m_CoundDownStartSec;
+	float m_CountDownStartSec;
 	/// カウントダウンでの次回SE再生秒
-	float m_CoundDownSeNextPlaySec;
+	float m_CountDownSeNextPlaySec;
 
 	// リザルトギャジェット
 	GameObject m_BattleResultGadget;
@@ -372,8 +372,8 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			if (m_AnimationCountDownSec < 0.0f)
 			{
 				// スコア更新
-				BattleUiManager.UpdateScoreUI(0);
-				BattleUiManager.UpdateScoreUI(1);
+				BattleUiManager.UpdateScoreUI(BattleConst.OFFENSE_TEAM);
+				BattleUiManager.UpdateScoreUI(BattleConst.DEFENSE_TEAM);
 				// バトル開始フェーズへ
 				ChangePhase(Type.BATTLE_START);
 			}
@@ -477,7 +477,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 		{
 			// For example, with a limit of 30, a start at 100 and a current battle time of 112,
 			// the remaining time is 18.
-			return (BattleConst.INPUT_LIMIT_TIME - BattleTime.currentBattleTime + Instance.m_CoundDownStartSec);
+			return (BattleConst.INPUT_LIMIT_TIME - BattleTime.currentBattleTime + Instance.m_CountDownStartSec);
 		}
 	}
 	public void UpdateRestTime()
@@ -493,10 +493,10 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 		else if(m_RestCountDown > 0)
 		{
 			// 次にSEが再生される秒を表示
-			if( m_RestCountDown < m_CoundDownSeNextPlaySec)
+			if( m_RestCountDown < m_CountDownSeNextPlaySec)
 			{
-				m_SetRestTimeText((int)m_CoundDownSeNextPlaySec);
-				m_CoundDownSeNextPlaySec = Mathf.Floor(m_RestCountDown);
+				m_SetRestTimeText((int)m_CountDownSeNextPlaySec);
+				m_CountDownSeNextPlaySec = Mathf.Floor(m_RestCountDown);
 			}
 
 			// 10秒経過
@@ -605,7 +605,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 	public static void ChangePhase( Type _phase )
 	{
 		// コンティニュー選択以後のフェーズ変更遷は行わない
-		if (Cosmicball.RuntimeData.CurrentBattleResult == 3 && ((int)_phase) < (int)Type.GAME_SET)
+		if (Cosmicball.RuntimeData.CurrentBattleResult == 3 && _phase < Type.GAME_SET)
 		{
 			return;
 		}
@@ -618,7 +618,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 		Instance.m_CurrentPhase = _phase;
 		// Every phase from GAME_SET onward in the enum counts as finished, so new phases added
 		// after GAME_SET are treated as end-of-game phases.
-		Instance.m_GameIsFinished = ( Type.GAME_SET <= _phase ) ? true : false;
+		Instance.m_GameIsFinished = ( Type.GAME_SET <= _phase );
 		switch (_phase)
 		{
 		case Type.ATK_OPERATION:
@@ -627,7 +627,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			BattleUiManager.SetSpSkill(false);
 			BattleManager.SetInputPhaseGameSpeed();
 			BattleUiManager.SetPlaySpeedButtonEnable(true);
-			Instance.m_LastAttackTeamKey = _phase == Type.ATK_OPERATION ? 0 : 1;
+			Instance.m_LastAttackTeamKey = _phase == Type.ATK_OPERATION ? BattleConst.OFFENSE_TEAM : BattleConst.DEFENSE_TEAM;
 			BattleInput.ClearHomePanelInfo();
 			// ATK_OPERATION and DEF_OPERATION are adjacent in the enum, so this gives 0 for attack
 			// and 1 for defense; reordering the enum breaks the streak counters.
@@ -706,7 +706,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			BattleStageManager.UpdateCosmoField(BattleConst.DEFENSE_TEAM);
 
 			// カウントダウンSE再生秒リセット
-			Instance.m_CoundDownSeNextPlaySec = 10.0f;
+			Instance.m_CountDownSeNextPlaySec = 10.0f;
 			// ユーザー入力を受付可能な状態へ
 			SetIsInputtablePhase( true );
 
@@ -731,7 +731,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			// 残り時制限時間をセット
 			Instance.m_RestCountDown = BattleConst.INPUT_LIMIT_TIME;
 			// カウントダウン開始秒をセット
-			Instance.m_CoundDownStartSec = BattleTime.currentBattleTime;
+			Instance.m_CountDownStartSec = BattleTime.currentBattleTime;
 
 			// 対戦時はスイッチは常に表示する
 			if ( BattleData.multiPlay )
@@ -744,7 +744,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			}
 
 			// 操作上のボールとホームのコスモの操作を切り替える
-			BattleUiManager.SetBall( _phase == Type.ATK_OPERATION ? true : false );
+			BattleUiManager.SetBall( _phase == Type.ATK_OPERATION );
 
 			// コスモ有効一覧更新
 			BattleUiManager.UpdateCosmoInjectStateList( BattleConst.OFFENSE_TEAM );
@@ -848,7 +848,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			// UIの状態を操作状態に遊移させる
 			BattleUiManager.SetUiOnOff(false, false, true);
 			// ターンカットイン演出呼出
-			Instance.StartCoroutine( Instance.FaseStartCutIn( ( 1 < Instance.m_SuccessionPhase[0] ) ? TurnStartCunInType.EXTRA_ATTACK : TurnStartCunInType.NORMAL_ATTACK ) );
+			Instance.StartCoroutine( Instance.PhaseStartCutIn( ( 1 < Instance.m_SuccessionPhase[0] ) ? TurnStartCutInType.EXTRA_ATTACK : TurnStartCutInType.NORMAL_ATTACK ) );
 			// 操作説明
 			if(!BattleUiManager.isAutoBattleCurrent)
 			{
@@ -885,7 +885,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 				BattleUiManager.SetDecideButtonCollider( false );
 			}
 			// ターンカットイン演出呼出
-			Instance.StartCoroutine( Instance.FaseStartCutIn( ( 1 < Instance.m_SuccessionPhase[1] ) ? TurnStartCunInType.EXTRA_DEFENSE : TurnStartCunInType.NORMAL_DEFENSE ) );
+			Instance.StartCoroutine( Instance.PhaseStartCutIn( ( 1 < Instance.m_SuccessionPhase[1] ) ? TurnStartCutInType.EXTRA_DEFENSE : TurnStartCutInType.NORMAL_DEFENSE ) );
 			// 操作説明
 			{
 				// 高速モード判定 最大FSGが100なら高速モード
@@ -893,7 +893,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 
 				// プレイヤー手持ち全員が麻痺していたら
 				BattleUnit _unit = null;
-				bool _justMahi = true;
+				bool _allParalyzed = true;
 				for(int i=0; i<BattleConst.MEMBER_NUM; i++)
 				{
 					_unit = BattleManager.GetUnit(BattleConst.OFFENSE_TEAM, i);
@@ -901,12 +901,12 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 					{
 						if(false == _unit.IsStatus( Battle.Status.Type.PARALYSIS ))
 						{
-							_justMahi = false;
+							_allParalyzed = false;
 							break;
 						}
 					}
 				}
-				if(_justMahi)
+				if(_allParalyzed)
 				{
 					_textID = 21127;
 				}
@@ -966,8 +966,8 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			int _assignedTK = GetAssignedPhaseTeamKey( Type.DEF_OPERATION );
 			// The defending side's reserved command supplies the home panel each of its units
 			// moves to during the action.
-			BattleCommand _defReser = BattleManager.GetReservationCommand(_assignedTK);
-			int[] _homePanelList = _defReser.home_panel_list;
+			BattleCommand _defCommand = BattleManager.GetReservationCommand(_assignedTK);
+			int[] _homePanelList = _defCommand.home_panel_list;
 
 			for (int i = 0; i < BattleConst.TEAM_NUM; i++)
 			{
@@ -1029,7 +1029,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			
 			// バトルの終わりに向けて演出をならす
 			BattleBallSequence.ClearOrder();
-			BattleInput.RockOnClear();
+			BattleInput.LockOnClear();
             BattleInput.ClearMoveLine();
 			BattleBall.ChangeBallState( Battle.BallState.Null );
 			BattleManager.Instance.PlayEffect("ef_btl_ball_vanish", null, BattleBall.BallShow.localPosition, Quaternion.identity, 0);
@@ -1040,7 +1040,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			Instance.m_BattleStart.transform.FindChild("BattleFight").gameObject.SetActive(false);
 
 			// 自動操作を切る
-			BattleUiManager.SetAutoBattleImmedialety(false);
+			BattleUiManager.SetAutoBattleImmediately(false);
 			// UIを非表示に
 			DisableUi();
 			// 演出カウント値を設定
@@ -1090,7 +1090,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 				{
 					// Speeds above 1.5 are saved as high-speed mode; the speed is then set back to
 					// normal for the end-of-game effects.
-					_data.high_speed_battle = BattleManager.PreserveDefaultGameSpeed > 1.5f ? true : false;
+					_data.high_speed_battle = BattleManager.PreserveDefaultGameSpeed > 1.5f;
 					SaveDataAccessor<SDPlayData>.Data = _data;
 					SaveDataAccessor.Save(typeof(SDPlayData));
 				}
@@ -1115,9 +1115,9 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 		// コンテニュ画面への遷移
 		case Type.CONTINUE_CHECK:
 			// 自動操作を切る
-			BattleUiManager.SetAutoBattleImmedialety(false);
+			BattleUiManager.SetAutoBattleImmediately(false);
 			// コンティニュー処理を開始する
-			BattleManager.StartContinueProccess();
+			BattleManager.StartContinueProcess();
 			break;
 
 		// リザルト画面への遷移
@@ -1229,11 +1229,11 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 
 		// モーションチェンジ
 		Battle.UnitState unitMotionID = Battle.UnitState.WinLoop;
-		for( int unitKey = 0; unitKey < BattleConst.TEAM_NUM; unitKey++ )
+		for( int teamKey = 0; teamKey < BattleConst.TEAM_NUM; teamKey++ )
 		{
 			// Team 0 plays the win motion only when the result is 1, and team 1 plays the opposite
 			// motion.
-			if( unitKey == 0 )
+			if( teamKey == 0 )
 			{
 				unitMotionID = Cosmicball.RuntimeData.CurrentBattleResult == 1 ? Battle.UnitState.WinLoop : Battle.UnitState.LoseLoop;
 			}
@@ -1241,7 +1241,7 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			{
 				unitMotionID = Cosmicball.RuntimeData.CurrentBattleResult == 1 ? Battle.UnitState.LoseLoop : Battle.UnitState.WinLoop;
 			}
-			BattleUnit[] _unitList = BattleManager.GetUnitList( unitKey );
+			BattleUnit[] _unitList = BattleManager.GetUnitList( teamKey );
 			for( int i = 0; i < BattleConst.MEMBER_NUM; i++ )
 			{
 				if( ! _unitList[i].removed )
@@ -1263,17 +1263,17 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 			BattleManager.Instance.PlayEffect("ef_btl_confetti01", null, Vector3.zero, Quaternion.identity, 0);
 		}
 
-		int createUnitIdx = 0;
+		int winTeamKey = 0;
 
 		BattleUnit _unit = BattleManager.attackUnit;
 		if(null == _unit)
 		{
 			// When there is no attacking unit, the first remaining unit of the winning side is
 			// used; if every unit has been removed, the last unit checked is used.
-			createUnitIdx = Cosmicball.RuntimeData.CurrentBattleResult == 1 ? BattleConst.OFFENSE_TEAM : BattleConst.DEFENSE_TEAM;
+			winTeamKey = Cosmicball.RuntimeData.CurrentBattleResult == 1 ? BattleConst.OFFENSE_TEAM : BattleConst.DEFENSE_TEAM;
 			for(int i=0; i<BattleConst.MEMBER_NUM; i++)
 			{
-				_unit = BattleManager.GetUnit(createUnitIdx, i);
+				_unit = BattleManager.GetUnit(winTeamKey, i);
 				if(false == _unit.removed)
 				{
 					break;
@@ -1282,40 +1282,40 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 		}
 
 		AppScene _scene = ElveVia.SceneBase.Instance as AppScene;
-		LinkPrefab _data = _scene.GetLinkPrefab("BattleResultGadget");
+		LinkPrefab _linkPrefab = _scene.GetLinkPrefab("BattleResultGadget");
 		// リザルトギャジェット
-		m_BattleResultGadget = _data.ForceCreate();
+		m_BattleResultGadget = _linkPrefab.ForceCreate();
 		BattleResultGadget _resultGadget = m_BattleResultGadget.GetComponent<BattleResultGadget>();
 		if (_resultGadget != null)
 		{
 			var unitData = _unit.ConvertUnitData();
-			var cag = BattleData.GetBattleComment(unitData.item_id);
-			unitData.battle_start_comment = cag.battle_start_comment;
-			unitData.battle_win_comment = cag.battle_win_comment;
+			var comment = BattleData.GetBattleComment(unitData.item_id);
+			unitData.battle_start_comment = comment.battle_start_comment;
+			unitData.battle_win_comment = comment.battle_win_comment;
 			_resultGadget.SetData(Cosmicball.RuntimeData.CurrentBattleResult, unitData);
 			_resultGadget.Open();
 		}
 	}
 
-	IEnumerator FaseStartCutIn(TurnStartCunInType _type)
+	IEnumerator PhaseStartCutIn(TurnStartCutInType _type)
 	{
 		// ターン開始演出
 		switch(_type)
 		{
-		case TurnStartCunInType.NORMAL_ATTACK:
+		case TurnStartCutInType.NORMAL_ATTACK:
 			Instance.m_BattleAttackTurn.SetData( BattlePhase.turnCount, BattleConst.GAME_SETTLEMENT_TURN );
 			Instance.m_BattleAttackTurn.gameObject.SetActive(true);
 			break;
-		case TurnStartCunInType.NORMAL_DEFENSE:
+		case TurnStartCutInType.NORMAL_DEFENSE:
 			Instance.m_BattleDefenseTurn.SetData( BattlePhase.turnCount, BattleConst.GAME_SETTLEMENT_TURN );
 			Instance.m_BattleDefenseTurn.gameObject.SetActive(true);
 			break;
 		// An extra defense turn has no cut-in object; the others are hidden after 2 seconds.
-		case TurnStartCunInType.EXTRA_ATTACK:
+		case TurnStartCutInType.EXTRA_ATTACK:
 			Instance.m_BattleExtraAttackTurn.SetData( BattlePhase.turnCount, BattleConst.GAME_SETTLEMENT_TURN );
 			Instance.m_BattleExtraAttackTurn.gameObject.SetActive(true);
 			break;
-		case TurnStartCunInType.EXTRA_DEFENSE:
+		case TurnStartCutInType.EXTRA_DEFENSE:
 			break;
 		}
 
@@ -1323,13 +1323,13 @@ public class BattlePhase : ElveVia.CMNBehaviour<BattlePhase>
 
 		switch(_type)
 		{
-		case TurnStartCunInType.NORMAL_ATTACK:
+		case TurnStartCutInType.NORMAL_ATTACK:
 			Instance.m_BattleAttackTurn.gameObject.SetActive(false);
 			break;
-		case TurnStartCunInType.NORMAL_DEFENSE:
+		case TurnStartCutInType.NORMAL_DEFENSE:
 			Instance.m_BattleDefenseTurn.gameObject.SetActive(false);
 			break;
-		case TurnStartCunInType.EXTRA_ATTACK:
+		case TurnStartCutInType.EXTRA_ATTACK:
 			Instance.m_BattleExtraAttackTurn.gameObject.SetActive(false);
 			break;
 		}

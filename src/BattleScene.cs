@@ -27,9 +27,9 @@ public class BattleScene : AppScene
 			unitList[teamKey] = new BattleUnit[BattleConst.MEMBER_NUM];
 			for (int unitNo = 0; unitNo < BattleConst.MEMBER_NUM; unitNo++)
 			{
-				GameObject obj = new GameObject("Unit" + teamKey + unitNo);
-				obj.transform.parent = BattleManager.Instance.transform;
-				unitList[teamKey][unitNo] = obj.AddComponent<BattleUnit>();
+				GameObject unitObject = new GameObject("Unit" + teamKey + unitNo);
+				unitObject.transform.parent = BattleManager.Instance.transform;
+				unitList[teamKey][unitNo] = unitObject.AddComponent<BattleUnit>();
 				unitList[teamKey][unitNo].Init(teamKey, unitNo, init.unit_param_list[teamKey][unitNo]);
 			}
 		}

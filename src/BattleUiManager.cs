@@ -142,7 +142,7 @@ public class BattleUiManager : ElveVia.CMNBehaviour<BattleUiManager>
 		get { return Instance.m_AutoBattle; }
 	}
 
-	public static void SetAutoBattleImmedialety(bool auto)
+	public static void SetAutoBattleImmediately(bool auto)
 	{
 		Instance.m_AutoBattle = auto;
 		SetAutoBattleInfo();
