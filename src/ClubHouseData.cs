@@ -308,10 +308,10 @@ public class RequestData_ClubHouseProtectUnit : RequestData_Base
 	public bool protect = false;
 
     /// <summary> Constructor</summary>
-    public RequestData_ClubHouseProtectUnit(int id, bool flag) {
+    public RequestData_ClubHouseProtectUnit(int id, bool isProtect) {
         // protect is the requested state, so passing false clears protection.
         unit_id = id;
-        protect = flag;
+        protect = isProtect;
     }
 }
 

@@ -169,10 +169,10 @@ public class RequestData_ColosseumEntryFreeMatch : RequestData_Base
     public int help_unit_id;
 
     /// <summary> Constructor</summary>
-    public RequestData_ColosseumEntryFreeMatch(int id, int no, int helperUser, int helperUnit) {
+    public RequestData_ColosseumEntryFreeMatch(int stageId, int teamNo, int helperUser, int helperUnit) {
         // The parameter order is stage then team. A helper of 0 and 0 means no helper.
-        select_stage_id = id;
-        select_team_no = no;
+        select_stage_id = stageId;
+        select_team_no = teamNo;
         help_user_id = helperUser;
         help_unit_id = helperUnit;
     }
@@ -216,10 +216,10 @@ public class RequestData_ColosseumEntryRateMatch : RequestData_Base
     public int help_unit_id;
 
     /// <summary> Constructor</summary>
-    public RequestData_ColosseumEntryRateMatch(int no, int helperUser, int helperUnit) {
+    public RequestData_ColosseumEntryRateMatch(int teamNo, int helperUser, int helperUnit) {
         // No stage here, unlike the free and money match entries. A helper of 0 and 0 means no
         // helper.
-        select_team_no = no;
+        select_team_no = teamNo;
         help_user_id = helperUser;
         help_unit_id = helperUnit;
     }
@@ -260,11 +260,11 @@ public class RequestData_ColosseumEntryMoneyMatch : RequestData_Base
     public int help_unit_id;
 
     /// <summary> Constructor</summary>
-    public RequestData_ColosseumEntryMoneyMatch(int stage, int no, int helperUser, int helperUnit) {
+    public RequestData_ColosseumEntryMoneyMatch(int stage, int teamNo, int helperUser, int helperUnit) {
         // The stage comes first in the parameters even though select_team_no is declared first.
         // Callers must pass (stage, team, helper user, helper unit).
         select_stage_id = stage;
-        select_team_no = no;
+        select_team_no = teamNo;
         help_user_id = helperUser;
         help_unit_id = helperUnit;
     }
@@ -388,11 +388,11 @@ public class RequestData_ColosseumUpdateBattleFormation : RequestData_Base
     public int[] unit_formation;
 
     /// <summary> Constructor</summary>
-    public RequestData_ColosseumUpdateBattleFormation(int id, int[] array) {
+    public RequestData_ColosseumUpdateBattleFormation(int id, int[] formation) {
         // Stores the caller's array by reference. Entries follow panel index order, so a reordered
         // array means a different formation.
         battle_id = id;
-        unit_formation = array;
+        unit_formation = formation;
     }
 }
 

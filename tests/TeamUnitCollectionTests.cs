@@ -86,18 +86,18 @@ public class TeamUnitCollectionTests
 		t2.training_complete_sec = 100;
 		Dictionary<int, TeamData> dictTeam = null;
 		C.ConvertTeamDictionary( ref dictTeam, new[] { t1, t2 }, dictUnit );
-		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 2 ) } );
+		C.AttachMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 2 ) } );
 		Assert.Equal( new[] { S.MoenyMatchNow, S.TrainingNow }, new[] { u1.team_status, u2.team_status } );
 
 		// an update for another training is ignored
 		C.UpdateTeamTrainingData( dictTeam, new[] { new TeamTrainingUpdateData { team_id = 2, training_id = 9 } } );
 		Assert.Equal( 100, t2.training_complete_sec );
 		C.UpdateTeamTrainingData( dictTeam, new[] { new TeamTrainingUpdateData { team_id = 2, training_id = 5 } } );
-		C.AttacheMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 5 ) } );
+		C.AttachMoneyMatchArrayToTeam( dictTeam, new[] { Match( 1, 5 ) } );
 		Assert.Equal( new[] { S.MoenyMatchEnd, S.TrainingEnd }, new[] { u1.team_status, u2.team_status } );
 
 		// an empty array clears the match; training wins over a match; a match moved on leaves its old team
-		C.AttacheMoneyMatchArrayToTeam( dictTeam, new MoneyMatchData[ 0 ] );
+		C.AttachMoneyMatchArrayToTeam( dictTeam, new MoneyMatchData[ 0 ] );
 		Assert.Equal( S.Normal, u1.team_status );
 		C.AttachMoneyMatchInfoToTeam( dictTeam, new MoneyMatchTeamInfo( Match( 1, 0 ) ) );
 		Assert.Equal( S.MoenyMatchNow, u1.team_status );
@@ -106,7 +106,7 @@ public class TeamUnitCollectionTests
 
 		// condition is due after condition_next_sec, fresh again after the server's update
 		u1.condition_next_sec = 60;
-		u1.condtion_update_time = now - 61;
+		u1.condition_update_time = now - 61;
 		Assert.Equal( new[] { 1 }, C.CollectNewConditionRequireIds( dictUnit ) );
 		C.UpdateUnitConditionData( dictUnit, new[] { new UnitConditionUpdateData { unit_id = 1, condition = 3, condition_next_sec = 120 } } );
 		Assert.Equal( 3, u1.condition );

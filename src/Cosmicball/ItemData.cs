@@ -605,8 +605,7 @@ namespace Cosmicball {
 			get {
 				// valid_to is multiplied by 60 before being formatted, so it is treated as
 				// minutes.
-				string text = CMNUtil.StrDateMD_Local(valid_to * 60) + CMNUtil.StrDateTimeHM_Local(valid_to * 60);
-				return text + "まで";
+				return CMNUtil.StrDateMD_Local(valid_to * 60) + CMNUtil.StrDateTimeHM_Local(valid_to * 60) + "まで";
 			}
 		}
 

@@ -37,10 +37,10 @@ namespace Cosmicball
 
 				// Pushes the new name to the caption widget only when one is currently registered;
 				// otherwise it is only stored.
-				CaptionWidget reference = WidgetEngine.GetWidget<CaptionWidget>();
-				if (reference != null)
+				CaptionWidget captionWidget = WidgetEngine.GetWidget<CaptionWidget>();
+				if (captionWidget != null)
 				{
-					reference.ClubName = m_UserName;
+					captionWidget.ClubName = m_UserName;
 				}
 			}
 		}
@@ -159,10 +159,10 @@ namespace Cosmicball
 				// Assigning a new object refreshes the caption widget, but mutating fields of the
 				// returned object does not.
 				m_StaminaData = value;
-				CaptionWidget reference = WidgetEngine.GetWidget<CaptionWidget>();
-				if (reference != null)
+				CaptionWidget captionWidget = WidgetEngine.GetWidget<CaptionWidget>();
+				if (captionWidget != null)
 				{
-					reference.Stamina = m_StaminaData;
+					captionWidget.Stamina = m_StaminaData;
 				}
 			}
 		}
@@ -179,10 +179,10 @@ namespace Cosmicball
 			{
 				// Same as Stamina: only reassigning the whole object updates the caption widget.
 				m_LevelData = value;
-				CaptionWidget reference = WidgetEngine.GetWidget<CaptionWidget>();
-				if (reference != null)
+				CaptionWidget captionWidget = WidgetEngine.GetWidget<CaptionWidget>();
+				if (captionWidget != null)
 				{
-					reference.Level = m_LevelData;
+					captionWidget.Level = m_LevelData;
 				}
 			}
 		}
@@ -527,17 +527,17 @@ namespace Cosmicball
 		{
 			// One bit per tutorial type, e.g. type 3 checks mask 8. A type value of 32 or more
 			// wraps the shift count in C#.
-			int check = (1 << (int)type);
-			return ((m_SubTutorialFlag & check) != 0);
+			int mask = (1 << (int)type);
+			return ((m_SubTutorialFlag & mask) != 0);
 		}
 
 		//チュートリアル終了フック
 		public static void SubTutorialViewEnd(SubTutorialManager.EType type)
 		{
-			int flag = (1 << (int)type);
+			int mask = (1 << (int)type);
 			// Only ever sets the bit, so a tutorial marked viewed stays viewed until
 			// SubTutorialFlag is reassigned.
-			m_SubTutorialFlag |= flag;
+			m_SubTutorialFlag |= mask;
 		}
 
 		//-------------------------------
@@ -870,13 +870,13 @@ namespace Cosmicball
 		}
 
 		//シーン固有キャッシュ削除
-		public static void ClearCacheTeamData(bool flag = true)
+		public static void ClearCacheTeamData(bool clearUnitCache = true)
 		{
 			//個別に削除
 			dictTeamDataCache = null;	//共通キャッシュにしないのであれば、個別に削除してください
 			// Passing false keeps the unit cache, so units set on the selected team survive; the
 			// team, skill, skill item and mix caches are always dropped.
-			if (flag)
+			if (clearUnitCache)
 			{
 				dictUnitDataCache = null;	//ユニットキャッシュを削除するかどうか。削除すると選択中のチームで設定してるユニットが飛びます
 			}

@@ -3,14 +3,14 @@ namespace Cosmicball
     public struct SkillDataKey
     {
         //==========================================
-        #region MUMBER VARIABLES
+        #region MEMBER VARIABLES
         //==========================================
 
         private int m_SkillId;
         private int m_Level;
         
         //==========================================
-        #endregion MUMBER VARIABLES
+        #endregion MEMBER VARIABLES
         //==========================================
 
 

@@ -57,7 +57,7 @@ namespace Cosmicball{
             int leftCost = team.limitCost;
             // Fills up to six slots. A slot is skipped, not retried, when no unit fits the
             // remaining budget, so the team can end up with fewer than six members.
-            for (int cnt=0; cnt<6; cnt++)
+            for (int cnt=0; cnt<TeamData.SLOT_NUM; cnt++)
             {
                 // Caps this pick so the cheapest remaining members can still fit in the slots
                 // after it.
@@ -84,7 +84,7 @@ namespace Cosmicball{
             int sumOfCost = 0;
             // Reserves room for the slots left after this one. With teamIdx 0, five slots remain,
             // so minArray[0..4] is summed. With teamIdx 5, nothing is reserved.
-            for (int cnt = 0; cnt < 6 - (teamIdx + 1); cnt++)
+            for (int cnt = 0; cnt < TeamData.SLOT_NUM - (teamIdx + 1); cnt++)
             {
                 sumOfCost += minArray[cnt];
             }
@@ -148,13 +148,13 @@ namespace Cosmicball{
         {
             // Entries stay 0 when fewer than six distinct characters are available, so those slots
             // reserve no cost.
-            int[] minimumCost = new int[6];
-            List<UnitData> teamMember = new List<UnitData>(availableList);
+            int[] minimumCost = new int[TeamData.SLOT_NUM];
+            List<UnitData> unitsByCost = new List<UnitData>(availableList);
 
             // Sorts ascending by cost on a copy, so the caller's list order is left alone.
             // Subtraction is used as the comparison, which assumes costs stay well inside the int
             // range.
-            teamMember.Sort((UnitData u1, UnitData u2) => {
+            unitsByCost.Sort((UnitData u1, UnitData u2) => {
                 return u1.cost - u2.cost;
             }
             );
@@ -162,19 +162,19 @@ namespace Cosmicball{
             List<UnitData> teamList = new List<UnitData>();
             int cnt = 0;
 
-            for (int unitIdx = 0; unitIdx < teamMember.Count; unitIdx++)
+            for (int unitIdx = 0; unitIdx < unitsByCost.Count; unitIdx++)
             {
                 // Only the cheapest unit of each character counts toward the minimum, matching the
                 // one-per-character rule used when picking.
-                if (IsContainUnit(teamList, teamMember[unitIdx]))
+                if (IsContainUnit(teamList, unitsByCost[unitIdx]))
                 {
                     continue;
                 }
 
-                minimumCost[cnt] = teamMember[unitIdx].cost;
-                teamList.Add(teamMember[unitIdx]);
+                minimumCost[cnt] = unitsByCost[unitIdx].cost;
+                teamList.Add(unitsByCost[unitIdx]);
 
-                if (++cnt >= 6)
+                if (++cnt >= TeamData.SLOT_NUM)
                 {
                     break;
                 }
@@ -194,7 +194,7 @@ namespace Cosmicball{
             }
 
             // コストの平均値を出す
-            int costAverage = team.limitCost / 6;
+            int costAverage = team.limitCost / TeamData.SLOT_NUM;
             List<UnitData> sorted = new List<UnitData>(availableUnitList.Count);
 
             // 平均以上のコストのものを集める
@@ -230,17 +230,17 @@ namespace Cosmicball{
             int[] targetPosition = new int[] { 1, 2, 3, 11, 12, 13 };
             // A random permutation of 0..8. Its first three entries, plus one, give three distinct
             // positions in 1..9.
-            int[] MoveIndex = GetRandomIntArray(9);
+            int[] shuffledPositions = GetRandomIntArray(9);
 
             // 3つランダムに移動
             for (int cnt = 0; cnt < 3; cnt++)
             {
-                targetPosition[cnt] = MoveIndex[cnt] + 1;
+                targetPosition[cnt] = shuffledPositions[cnt] + 1;
             }
 
             // ユニットそのものの位置をランダムにする
-            int[] memberMove = GetRandomIntArray(6);
-            for (int slot = 0; slot < 6; slot++)
+            int[] memberMove = GetRandomIntArray(TeamData.SLOT_NUM);
+            for (int slot = 0; slot < TeamData.SLOT_NUM; slot++)
             {
                 int randomIdx = memberMove[slot];
                 if (members.Count > randomIdx)
@@ -375,23 +375,23 @@ namespace Cosmicball{
         {
             return u2.hp_fusion_add - u1.hp_fusion_add;
         }
-        private static int[] GetRandomIntArray(int numberOfArray) {
-            int[] ret = new int[numberOfArray];
-            List<RandomArrayIndex> arr = new List<RandomArrayIndex>(numberOfArray);
-            for( int cnt = 0; cnt < numberOfArray; cnt++ ) {
-                RandomArrayIndex rai;
-                rai.idx = cnt;
+        private static int[] GetRandomIntArray(int length) {
+            int[] shuffled = new int[length];
+            List<RandomArrayIndex> entries = new List<RandomArrayIndex>(length);
+            for( int cnt = 0; cnt < length; cnt++ ) {
+                RandomArrayIndex entry;
+                entry.idx = cnt;
                 // Keys in 0..999998. Equal keys are possible, and ties are then broken by whatever
                 // order List.Sort gives.
-                rai.param = UnityEngine.Random.Range( 0, 999999 );
-                arr.Add(rai);
+                entry.param = UnityEngine.Random.Range( 0, 999999 );
+                entries.Add(entry);
             }
             // Subtraction cannot overflow here because both keys are below 999999.
-            arr.Sort( (RandomArrayIndex p1, RandomArrayIndex p2)=>{ return p1.param - p2.param;} );
-            for( int cnt = 0; cnt < numberOfArray; cnt++ ) {
-                ret[cnt] = arr[cnt].idx;
+            entries.Sort( (RandomArrayIndex p1, RandomArrayIndex p2)=>{ return p1.param - p2.param;} );
+            for( int cnt = 0; cnt < length; cnt++ ) {
+                shuffled[cnt] = entries[cnt].idx;
             }
-            return ret;
+            return shuffled;
         }
 
     }

@@ -206,7 +206,7 @@ namespace Cosmicball
 
 				// Stamped only on newly added units, so that condition recovery is counted from
 				// the moment the unit was received.
-				unitData.condtion_update_time = nowTime;//コンディション回復計算用に、今その時間に設定しておく
+				unitData.condition_update_time = nowTime;//コンディション回復計算用に、今その時間に設定しておく
 
 				// team_id is reset because team membership is assigned later, when teams are
 				// converted or SetUnitTeam runs.
@@ -288,7 +288,7 @@ namespace Cosmicball
 				teamData.Init();
 
 				// Each team has exactly six formation slots, and slot 0 is the leader.
-				for ( int i = 0; i < 6; i++ )
+				for ( int i = 0; i < TeamData.SLOT_NUM; i++ )
 				{
 					int  id = teamData.formations[i].unit_id;
 
@@ -321,16 +321,16 @@ namespace Cosmicball
 		
 		/**************************************************************************/
 		//特別合成
-		public static void ConvertSpecialMixCombi( ref List<UnitSpecialMixCombi> listCombi, UnitSpecialMixCombi[] array )
+		public static void ConvertSpecialMixCombi( ref List<UnitSpecialMixCombi> listCombi, UnitSpecialMixCombi[] combiArray )
 		{
 			if ( listCombi == null )
 			{
 				listCombi = new List<UnitSpecialMixCombi>();
 			}
 
-			if ( array == null )return;
+			if ( combiArray == null )return;
 			
-			foreach ( UnitSpecialMixCombi combi in array )
+			foreach ( UnitSpecialMixCombi combi in combiArray )
 			{
 				// Null entries and duplicates are appended as they are.
 				listCombi.Add( combi );
@@ -355,9 +355,9 @@ namespace Cosmicball
 		
 		public static List<UnitSpecialMixCombi> GetUnitSpCombiList( List<UnitSpecialMixCombi> listCombi, int item_id )
 		{
-			List<UnitSpecialMixCombi> listBase = new List<UnitSpecialMixCombi>();
+			List<UnitSpecialMixCombi> listItemCombi = new List<UnitSpecialMixCombi>();
 
-			if ( listCombi == null )return listBase;
+			if ( listCombi == null )return listItemCombi;
 
 			foreach(UnitSpecialMixCombi combi in listCombi)
 			{
@@ -366,20 +366,20 @@ namespace Cosmicball
 				// A combination is listed once when the item is its base, its material or both.
 				if( combi.base_id == item_id )
 				{
-					listBase.Add( combi );
+					listItemCombi.Add( combi );
 					continue;
 				}
 				
 				if( combi.material_id == item_id )
 				{
-					listBase.Add( combi );
+					listItemCombi.Add( combi );
 					continue;
 				}
 				
 				
 			}
 			
-			return listBase;
+			return listItemCombi;
 		}
 		
 		public static UnitSpecialMixCombi GetUnitSpecialMixCombi( List<UnitSpecialMixCombi> listCombi, int baseId, int materialId )
@@ -460,7 +460,7 @@ namespace Cosmicball
 
 			foreach ( TeamData teamData in dictTeam.Values )
 			{
-				for ( int i = 0; i < 6; i++ )
+				for ( int i = 0; i < TeamData.SLOT_NUM; i++ )
 				{
 					int id = teamData.formations[ i ].unit_id;
 					
@@ -536,7 +536,7 @@ namespace Cosmicball
 		{
 			if ( team == null ) return;
 			
-			for ( int i = 0; i < 6; i++ )
+			for ( int i = 0; i < TeamData.SLOT_NUM; i++ )
 			{
 				if ( team.unitArray[ i ] == null )continue;
 
@@ -582,11 +582,11 @@ namespace Cosmicball
 			foreach ( UnitData unitData in dictUnit.Values )
 			{
 				// unitData must not be null here. Units that share a material id yield one entry.
-				int l_id = unitData.limitbreak_material_id;
+				int materialId = unitData.limitbreak_material_id;
 
-				if ( hashMaterial.Contains( l_id ) == false )
+				if ( hashMaterial.Contains( materialId ) == false )
 				{
-					hashMaterial.Add( l_id );
+					hashMaterial.Add( materialId );
 				}
 			}
 
@@ -756,7 +756,7 @@ namespace Cosmicball
 		}
 		
 		//MoneyMatchDataの配列からお金稼ぎ情報をセットする。
-		public static void AttacheMoneyMatchArrayToTeam(Dictionary<int,TeamData> dictTeam, MoneyMatchData[] moneyMatchArray)
+		public static void AttachMoneyMatchArrayToTeam(Dictionary<int,TeamData> dictTeam, MoneyMatchData[] moneyMatchArray)
 		{
 			if ( dictTeam== null )return;
 
@@ -807,7 +807,7 @@ namespace Cosmicball
 			{
 				if( afterData == null )continue;
 
-				afterData.condtion_update_time = nowTime;
+				afterData.condition_update_time = nowTime;
 
 				SetSkillToUnit( afterData, dictSkill );
 			}
@@ -931,7 +931,7 @@ namespace Cosmicball
 				unitData.condition = updateData.condition;
 				unitData.condition_next_sec = updateData.condition_next_sec;
 				// The next-recovery countdown in condition_next_sec starts from this time.
-				unitData.condtion_update_time = nowTime;
+				unitData.condition_update_time = nowTime;
 			}
 		}
 		
@@ -1014,17 +1014,17 @@ namespace Cosmicball
 			}
 
 			// The ids come out in HashSet order, which is unspecified.
-			int count = 0;
+			int index = 0;
 
-			int[] array = new int[idHash.Count];
+			int[] idArray = new int[idHash.Count];
 
-			foreach ( int val in idHash )
+			foreach ( int growthId in idHash )
 			{
-				array[ count ] = val;
-				count++;
+				idArray[ index ] = growthId;
+				index++;
 			}
 
-			return array;
+			return idArray;
 		}
 		/*************************************************************************/
 	}

@@ -92,7 +92,7 @@ namespace Cosmicball
 		// コンディション
 		public int condition;
 		public int condition_next_sec;
-		[NonSerialized] public int condtion_update_time;
+		[NonSerialized] public int condition_update_time;
 
 		public bool is_club_avatar;
 
@@ -128,7 +128,7 @@ namespace Cosmicball
 		/// </summary>
 		public bool ShouldRequireNewCondition( int nowTime )
 		{
-			return condition_next_sec > 0 && nowTime - condtion_update_time >= condition_next_sec;
+			return condition_next_sec > 0 && nowTime - condition_update_time >= condition_next_sec;
 		}
 
 		public SkillSlotData GetSpecialActiveSkillSlot()
@@ -161,14 +161,14 @@ namespace Cosmicball
 
 		public int GetNormalPassiveSkillSlotNum()
 		{
-			int num = 0;
-			if ( slotArray == null )return num;
+			int count = 0;
+			if ( slotArray == null )return count;
 
 			foreach ( SkillSlotData slot in slotArray )
 			{
-				if ( slot != null && slot.IsSkill && slot.SkillSlotType == AppDefine.ESkillSlotType.NormalProperty )num++;
+				if ( slot != null && slot.IsSkill && slot.SkillSlotType == AppDefine.ESkillSlotType.NormalProperty )count++;
 			}
-			return num;
+			return count;
 		}
 
 		SkillSlotData FindSlot( AppDefine.ESkillSlotType type )

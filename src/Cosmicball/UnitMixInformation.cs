@@ -18,7 +18,7 @@ namespace Cosmicball
         //==========================================
 
         //==========================================
-        #region PULBIC MEMBER VARIABLES
+        #region PUBLIC MEMBER VARIABLES
         //==========================================
 
         /// <summary>強化できるスキル枠空き</summary>
@@ -36,7 +36,7 @@ namespace Cosmicball
         public int CurrentSkillLevelUp { get; private set; }
 
         //==========================================
-        #endregion PULBIC MEMBER VARIABLES
+        #endregion PUBLIC MEMBER VARIABLES
         //==========================================
 
         public UnitMixInformation(UnitData src)

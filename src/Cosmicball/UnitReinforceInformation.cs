@@ -26,7 +26,7 @@ namespace Cosmicball
         //==========================================
 
         //==========================================
-        #region PULBIC MEMBER VARIABLES
+        #region PUBLIC MEMBER VARIABLES
         //==========================================
 
         /// <summary>強化後ＨＰ</summary>
@@ -102,7 +102,7 @@ namespace Cosmicball
         public UnitData src_unit { get { return m_SrcUnit; } }
 
         //==========================================
-        #endregion PULBIC MEMBER VARIABLES
+        #endregion PUBLIC MEMBER VARIABLES
         //==========================================
 
         //==========================================
@@ -509,25 +509,25 @@ namespace Cosmicball
         /// <summary>最小値と最大値から現在のレベル値を取得</summary>
         public static int GetLevelStatus(int level, int lv_min, int lv_max, int param_min, int param_max)
         {
-            int lawH = param_max - param_min;
-            int addH = 0;
+            int paramRange = param_max - param_min;
+            int addValue = 0;
             // A single-level range would divide by zero, so it returns param_min.
             if (lv_min == lv_max)
             {
-                addH = 0;
+                addValue = 0;
             }
             else if (level >= lv_max)
             {
-                addH = lawH;
+                addValue = paramRange;
             }
             else
             {
                 // Linear and truncated. For example, level 50 in 1..99 with a range of 100 to 1080
                 // adds 980 * 49 / 98 = 490, giving 590.
-                addH = lawH * (level - lv_min) / (lv_max - lv_min);
+                addValue = paramRange * (level - lv_min) / (lv_max - lv_min);
             }
 
-            return param_min + addH;
+            return param_min + addValue;
         }
 
         //==========================================
