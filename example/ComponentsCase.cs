@@ -38,13 +38,13 @@ public static class ComponentsCase
 		voiceObj.SetActive( true );
 		AudioSource audio = voiceObj.GetComponent<AudioSource>();
 		int played = voice.Play( 1, 0.8f, () => Console.WriteLine( "  voice ended, callback ran" ) );
-		Console.WriteLine( "Voice Play(1) = " + played + ": clip " + audio.clip.name + ", volume " + audio.volume + ", IsPlaing " + voice.IsPlaing() );
+		Console.WriteLine( "Voice Play(1) = " + played + ": clip " + audio.clip.name + ", volume " + audio.volume + ", IsPlaying " + voice.IsPlaying() );
 		for( int i = 0; i < 6; i++ ) EngineHost.RunFrame( 0.1f );
-		Console.WriteLine( "Voice after 0.6 s: IsPlaing " + voice.IsPlaing() );
+		Console.WriteLine( "Voice after 0.6 s: IsPlaying " + voice.IsPlaying() );
 		played = voice.Play( "vo_sys_welcome" );
-		Console.WriteLine( "Voice Play(\"vo_sys_welcome\") = " + played + ": clip " + audio.clip.name + ", IsPlaing " + voice.IsPlaing() );
+		Console.WriteLine( "Voice Play(\"vo_sys_welcome\") = " + played + ": clip " + audio.clip.name + ", IsPlaying " + voice.IsPlaying() );
 		voice.StopVoice();
-		Console.WriteLine( "Voice StopVoice: IsPlaing " + voice.IsPlaing() );
+		Console.WriteLine( "Voice StopVoice: IsPlaying " + voice.IsPlaying() );
 		Console.WriteLine( "Voice Play(\"vo_none\") = " + voice.Play( "vo_none" ) );
 
 		// The timeline event of the battle field, on layer 8; the effect prefab has a particle child.

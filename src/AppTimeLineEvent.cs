@@ -24,9 +24,9 @@ public class AppTimeLineEvent : TimeLineEvent {
 	/// </summary>
 	/// <param name="name">プレハブの名前.</param>
 	public void PlayBattleEffectName( string name ) {
-		GameObject obj = CMNResources.Load( "Prefabs/Battle/Effect/"+name, null ) as GameObject;
+		GameObject effectObj = CMNResources.Load( "Prefabs/Battle/Effect/"+name, null ) as GameObject;
 		// The loaded effect moves with parentObj and takes its layer.
-		obj.transform.parent = parentObj.transform;
-		obj.SetLayer( parentObj.layer );
+		effectObj.transform.parent = parentObj.transform;
+		effectObj.SetLayer( parentObj.layer );
 	}
 }

@@ -38,7 +38,7 @@ public class AppVoiceList : CmnVoiceList {
 	/// <summary>
 	/// ボイスだけ
 	/// </summary>
-	public bool IsPlaing () {
+	public bool IsPlaying () {
 		return isPlaying;
 	}
 	/// <summary>

@@ -155,7 +155,7 @@ public class FormationEditController : AppWindowBase
 			{
 				// The loops stop at six but index the unit lists directly, so at least as many
 				// linked units as the team has (up to six) must exist before SetData.
-				for (int i = 0, length = unitDataList.Length; i < 6 && i < length; i++)
+				for (int i = 0, length = unitDataList.Length; i < TeamData.SLOT_NUM && i < length; i++)
 				{
 					// 選択のボタンに登録する
 					m_ListOwnUnit[i].SetData(unitDataList[i], OnClickButtonUnit);
@@ -177,7 +177,7 @@ public class FormationEditController : AppWindowBase
 			UnitData[] unitDataList = rival.team.unitArray;
 			if (unitDataList != null)
 			{
-				for (int i = 0, length = unitDataList.Length; i < 6 && i < length; i++)
+				for (int i = 0, length = unitDataList.Length; i < TeamData.SLOT_NUM && i < length; i++)
 				{
 					// Rival units get no callback, which turns off their collider so they cannot
 					// be picked.
@@ -264,8 +264,8 @@ public class FormationEditController : AppWindowBase
 		ElveVia.SceneBase.Instance.LockInput();
 		// Slot i holds the unit chosen i+1th; a slot with no matching unit stays 0, and a unit
 		// without data sends -1.
-		int[] unitIdList = new int[6];
-		for (int i = 0; i < 6; i++)
+		int[] unitIdList = new int[TeamData.SLOT_NUM];
+		for (int i = 0; i < TeamData.SLOT_NUM; i++)
 		{
 			foreach (FormationEditUnit unit in m_ListOwnUnit)
 			{
@@ -319,8 +319,8 @@ public class FormationEditController : AppWindowBase
 	{
 		// 陣営変更
 		ElveVia.SceneBase.Instance.LockInput();
-		int[] unitIdList = new int[6];
-		for (int i = 0; i < 6; i++)
+		int[] unitIdList = new int[TeamData.SLOT_NUM];
+		for (int i = 0; i < TeamData.SLOT_NUM; i++)
 		{
 			foreach (FormationEditUnit unit in m_ListOwnUnit)
 			{

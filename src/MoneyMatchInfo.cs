@@ -275,9 +275,9 @@ public class MoneyMatchInfo : CMNBehaviour
 	/// </summary>
 	private bool IsAlreadyOpen()
 	{
-		foreach (TeamData data in m_DictTeam.Values)
+		foreach (TeamData team in m_DictTeam.Values)
 		{
-			if (data.moneyMatchInfo != null)
+			if (team.moneyMatchInfo != null)
 			{
 				return true;
 			}

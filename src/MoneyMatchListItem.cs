@@ -75,7 +75,7 @@ public class MoneyMatchListItem : ListItemGeneric<MoneyMatchListItem.Data>
 			}
 		}
 
-		m_ObjectTeam.SafeActive(!(team == null));
+		m_ObjectTeam.SafeActive(team != null);
 		if (team != null)
 		{
 			// Text ids for teams are consecutive from 301001, so team_id 1 reads 301001 and

@@ -23,8 +23,8 @@ public class SDBattleInitData : SaveDataBase
 			this.highScoreEventList = new int[14];
 			this.m_BattleDropItemUnitList = new List<int>();
 			this.m_PanelStatueList = new int[20];
-			this.m_TeamData = new SDBattleInitData.TurnStartTeamData[2];
-			for (int i = 0; i < 2; i++)
+			this.m_TeamData = new SDBattleInitData.TurnStartTeamData[BattleConst.TEAM_NUM];
+			for (int i = 0; i < BattleConst.TEAM_NUM; i++)
 			{
 				this.m_TeamData[i] = new SDBattleInitData.TurnStartTeamData();
 			}
@@ -94,8 +94,8 @@ public class SDBattleInitData : SaveDataBase
 		/// </summary>
 		public TurnStartTeamData()
 		{
-			this.m_UnitData = new SDBattleInitData.TurnStartUnitData[6];
-			for (int i = 0; i < 6; i++)
+			this.m_UnitData = new SDBattleInitData.TurnStartUnitData[BattleConst.MEMBER_NUM];
+			for (int i = 0; i < BattleConst.MEMBER_NUM; i++)
 			{
 				this.m_UnitData[i] = new SDBattleInitData.TurnStartUnitData();
 			}

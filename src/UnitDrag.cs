@@ -83,10 +83,10 @@ public class UnitDrag : DWLib.CMNBehaviour
             // Two fingers start a pinch: the first frame records the finger distance and map
             // scale, and later frames scale relative to that baseline rather than to the previous
             // frame.
-            float num = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
+            float fingerDist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
             if (!m_prePinch)
             {
-                m_preDist = num;
+                m_preDist = fingerDist;
                 m_prePinch = true;
                 m_preMapScale = GetScale();
             }
@@ -94,7 +94,7 @@ public class UnitDrag : DWLib.CMNBehaviour
             {
                 // Ratio of the current to the starting finger distance, e.g. 300 px now over 200
                 // px at start gives 1.5x the starting map scale.
-                float scale = num / m_preDist;
+                float scale = fingerDist / m_preDist;
                 SetPinch(scale);
                 m_prePinch = true;
             }
@@ -148,10 +148,10 @@ public class UnitDrag : DWLib.CMNBehaviour
         {
             return;
         }
-        float num = CalcScale(value);
+        float scale = CalcScale(value);
         Vector2 position = GetPosition();
         position = new Vector2(position.x * (1f / m_ObjCtrlMap.transform.localScale.x), position.y * (1f / m_ObjCtrlMap.transform.localScale.y));
-        m_ObjCtrlMap.transform.localScale = new Vector2(num, num);
+        m_ObjCtrlMap.transform.localScale = new Vector2(scale, scale);
     }
 
     /// <summary>
@@ -168,27 +168,27 @@ public class UnitDrag : DWLib.CMNBehaviour
             return pos;
         }
         UIRoot uiRoot = DWLib.SceneBase.Instance.m_UIRoot;
-        float x = m_ObjCtrlMap.transform.localScale.x;
+        float mapScale = m_ObjCtrlMap.transform.localScale.x;
         // Half the visible UI width and height, converted into map units at the current scale. The
         // position is held at least that far from each texture edge, so the view never reaches
         // past the background.
-        float num = uiRoot.minimumWidth / 2 * (1f / x);
-        float num2 = uiRoot.activeHeight / 2 * (1f / x);
-        if (pos.x > m_BGTexture.width - num)
+        float halfWidth = uiRoot.minimumWidth / 2 * (1f / mapScale);
+        float halfHeight = uiRoot.activeHeight / 2 * (1f / mapScale);
+        if (pos.x > m_BGTexture.width - halfWidth)
         {
-            pos.x = m_BGTexture.width - num;
+            pos.x = m_BGTexture.width - halfWidth;
         }
-        if (pos.y > m_BGTexture.height - num2)
+        if (pos.y > m_BGTexture.height - halfHeight)
         {
-            pos.y = m_BGTexture.height - num2;
+            pos.y = m_BGTexture.height - halfHeight;
         }
-        if (pos.x < num)
+        if (pos.x < halfWidth)
         {
-            pos.x = num;
+            pos.x = halfWidth;
         }
-        if (pos.y < num2)
+        if (pos.y < halfHeight)
         {
-            pos.y = num2;
+            pos.y = halfHeight;
         }
         return pos;
     }
@@ -247,23 +247,23 @@ public class UnitDrag : DWLib.CMNBehaviour
     /// </summary>
     public float GetMinimumScale()
     {
-        float num = m_LimmitMinScale;
+        float minimumScale = m_LimmitMinScale;
         if (m_BGTexture == null)
         {
-            return num;
+            return minimumScale;
         }
         UIRoot uiRoot = DWLib.SceneBase.Instance.m_UIRoot;
         // The smallest scale at which the background still covers the UI width and height, e.g.
         // width 1136 over a 1024 texture gives about 1.11.
-        if (num < uiRoot.minimumWidth / (float)m_BGTexture.width)
+        if (minimumScale < uiRoot.minimumWidth / (float)m_BGTexture.width)
         {
-            num = uiRoot.minimumWidth / (float)m_BGTexture.width;
+            minimumScale = uiRoot.minimumWidth / (float)m_BGTexture.width;
         }
-        if (num < uiRoot.activeHeight / (float)m_BGTexture.height)
+        if (minimumScale < uiRoot.activeHeight / (float)m_BGTexture.height)
         {
-            num = uiRoot.activeHeight / (float)m_BGTexture.height;
+            minimumScale = uiRoot.activeHeight / (float)m_BGTexture.height;
         }
-        return num;
+        return minimumScale;
     }
 
     /// <summary>
@@ -338,44 +338,44 @@ public class UnitDrag : DWLib.CMNBehaviour
     {
         Vector3 localPosition = transform.localPosition;
         float x = localPosition.x;
-        BoxCollider component = base.gameObject.GetComponent<BoxCollider>();
-        if (component != null)
+        BoxCollider boxCollider = base.gameObject.GetComponent<BoxCollider>();
+        if (boxCollider != null)
         {
             // The collider size is multiplied by this object's scale to get its on-screen extent,
             // in UI units after pixel-size adjustment.
-            Vector3 vector = new Vector3(component.size.x * transform.localScale.x, component.size.y * transform.localScale.y, component.size.z);
+            Vector3 extent = new Vector3(boxCollider.size.x * transform.localScale.x, boxCollider.size.y * transform.localScale.y, boxCollider.size.z);
             float pixelSizeAdjustment = UIRoot.GetPixelSizeAdjustment(gameObject);
-            Vector2 vector2 = new Vector2(Screen.width * pixelSizeAdjustment, Screen.height * pixelSizeAdjustment);
-            bool flag = false;
+            Vector2 screenSize = new Vector2(Screen.width * pixelSizeAdjustment, Screen.height * pixelSizeAdjustment);
+            bool snapped = false;
             // If the left edge comes inside the screen, the object is snapped so that edge lines
             // up with the screen edge; the right edge is handled the same way.
-            if (vector2.x / 2f > localPosition.x + vector.x / 2f)
+            if (screenSize.x / 2f > localPosition.x + extent.x / 2f)
             {
-                flag = true;
-                x = vector2.x / 2f - vector.x / 2f;
+                snapped = true;
+                x = screenSize.x / 2f - extent.x / 2f;
             }
-            if (-(vector2.x / 2f) < localPosition.x - vector.x / 2f)
+            if (-(screenSize.x / 2f) < localPosition.x - extent.x / 2f)
             {
-                x = -(vector2.x / 2f) + vector.x / 2f;
-                if (flag)
+                x = -(screenSize.x / 2f) + extent.x / 2f;
+                if (snapped)
                 {
                     // If both edges are inside the screen, the object is narrower than the screen
                     // and is centred at x = 0 instead.
                     x = 0f;
                 }
             }
-            flag = false;
-            if (vector2.y / 2f > localPosition.y + vector.y / 2f)
+            snapped = false;
+            if (screenSize.y / 2f > localPosition.y + extent.y / 2f)
             {
-                localPosition.y = vector2.y / 2f - vector.y / 2f;
-                flag = true;
+                localPosition.y = screenSize.y / 2f - extent.y / 2f;
+                snapped = true;
             }
-            if (-(vector2.y / 2f) < localPosition.y - vector.y / 2f)
+            if (-(screenSize.y / 2f) < localPosition.y - extent.y / 2f)
             {
-                localPosition.y = -(vector2.y / 2f) + vector.y / 2f;
+                localPosition.y = -(screenSize.y / 2f) + extent.y / 2f;
                 // Vertical counterpart of the horizontal clamp: the object is centred at y = 0
                 // when it fits within the screen height.
-                if (flag || vector2.y / 2f >= localPosition.y + vector.y / 2f)
+                if (snapped || screenSize.y / 2f >= localPosition.y + extent.y / 2f)
                 {
                     localPosition.y = 0f;
                 }

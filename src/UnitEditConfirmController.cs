@@ -48,8 +48,8 @@ public class UnitEditConfirmController : AppWindowBase
         // text id is 301000 plus team_id.
         if (after.team_id > 0)
         {
-            string text = DWLib.TextData.GetText("Param", 301000) + DWLib.TextData.GetText("Param", 301000 + after.team_id);
-            UILabelExtension.SafeText(m_MessageLabel, CMNUtil.StrFormat(DWLib.TextData.GetText("ClubHouse", 31103), new string[]{ text }));
+            string teamName = DWLib.TextData.GetText("Param", 301000) + DWLib.TextData.GetText("Param", 301000 + after.team_id);
+            UILabelExtension.SafeText(m_MessageLabel, CMNUtil.StrFormat(DWLib.TextData.GetText("ClubHouse", 31103), new string[]{ teamName }));
         }
         else
         {

@@ -53,18 +53,18 @@ public class UnitEditConfirmInfo : DWLib.CMNBehaviour
         Cosmicball.SkillSlotData specialActiveSkillSlot = data.GetSpecialActiveSkillSlot();
         List<Cosmicball.SkillSlotData> passiveSkillSlotList = data.GetPassiveSkillSlotList();
         // Placeholder text shown for any empty skill slot, special or passive.
-        string text = DWLib.TextData.GetText("ClubHouse", 30313);
+        string emptySlotText = DWLib.TextData.GetText("ClubHouse", 30313);
         if (specialActiveSkillSlot != null && specialActiveSkillSlot.skill != null)
         {
             GroupLabelExtension.SafeSetData(m_GroupSpecialSkill, specialActiveSkillSlot.skill.name, string.Empty);
         }
         else
         {
-            GroupLabelExtension.SafeSetData(m_GroupSpecialSkill, text, string.Empty);
+            GroupLabelExtension.SafeSetData(m_GroupSpecialSkill, emptySlotText, string.Empty);
         }
         if (m_GroupSkills != null)
         {
-            int num = 0;
+            int labelIndex = 0;
             if (passiveSkillSlotList != null)
             {
                 // Only slots that hold a skill use up a label, so filled skills are packed at the
@@ -73,11 +73,11 @@ public class UnitEditConfirmInfo : DWLib.CMNBehaviour
                 {
                     if (skillSlotData != null && skillSlotData.skill != null)
                     {
-                        m_GroupSkills[num].Enable();
-                        GroupLabelExtension.SafeSetData(m_GroupSkills[num], skillSlotData.skill.name, string.Empty);
-                        num++;
+                        m_GroupSkills[labelIndex].Enable();
+                        GroupLabelExtension.SafeSetData(m_GroupSkills[labelIndex], skillSlotData.skill.name, string.Empty);
+                        labelIndex++;
                     }
-                    if (num >= m_GroupSkills.Length)
+                    if (labelIndex >= m_GroupSkills.Length)
                     {
                         break;
                     }
@@ -86,16 +86,16 @@ public class UnitEditConfirmInfo : DWLib.CMNBehaviour
             // Remaining labels show the placeholder up to ability_num, counting skills already
             // shown. Labels at or past ability_num are hidden, so slots the unit can't have don't
             // appear.
-            for (; num < m_GroupSkills.Length; num++)
+            for (; labelIndex < m_GroupSkills.Length; labelIndex++)
             {
-                if (num < (int)data.ability_num)
+                if (labelIndex < data.ability_num)
                 {
-                    m_GroupSkills[num].Enable();
-                    GroupLabelExtension.SafeSetData(m_GroupSkills[num], text, string.Empty);
+                    m_GroupSkills[labelIndex].Enable();
+                    GroupLabelExtension.SafeSetData(m_GroupSkills[labelIndex], emptySlotText, string.Empty);
                 }
                 else
                 {
-                    m_GroupSkills[num].Disable();
+                    m_GroupSkills[labelIndex].Disable();
                 }
             }
         }

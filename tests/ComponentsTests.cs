@@ -38,13 +38,13 @@ public class ComponentsTests
 		bool ended = false;
 		Assert.Equal( 1, voice.Play( 1, 1f, () => ended = true ) );
 		Assert.Equal( "b", obj.GetComponent<AudioSource>().clip.name );
-		Assert.True( voice.IsPlaing() );
+		Assert.True( voice.IsPlaying() );
 		EngineHost.RunFrame( 1f );
 		Assert.True( ended );
-		Assert.False( voice.IsPlaing() );
+		Assert.False( voice.IsPlaying() );
 		Assert.Equal( 0, voice.Play( "a" ) );
 		voice.StopVoice();
-		Assert.False( voice.IsPlaing() );
+		Assert.False( voice.IsPlaying() );
 	}
 
 	[Fact]
